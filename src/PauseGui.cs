@@ -1,0 +1,89 @@
+using UnityEngine;
+
+/// <summary>
+/// Pause overlay with restart and menu buttons. It draws only while enabled, which askForPause
+/// toggles.
+/// </summary>
+public class PauseGui : MonoBehaviour {
+
+	private float tailleX;
+	private float tailleY;
+
+	public Texture boxBg;
+
+	private GameObject allControl;
+	private Write myWrite;
+
+	private float buttonWidth;
+
+	void Awake () {
+		allControl = GameObject.Find("AllControls");
+		myWrite = (Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
+	}
+
+	void Start () {
+		tailleY = 200 * Config.HeightRatio;
+		tailleX = 114 * Config.WidthRatio;
+		
+		buttonWidth = 70 * Config.WidthRatio;
+		
+		// Starts hidden so OnGUI runs only while paused.
+		this.enabled = false;
+	}
+	
+	void OnGUI () 
+	{
+		GUI.skin = Config.guiskin;
+		GUI.depth = 0;
+		
+		GUI.DrawTexture(new Rect(0, Screen.height / 2f - tailleY / 2f, tailleX, tailleY), boxBg);
+		if (GUI.Button (new Rect(20 * Config.WidthRatio, Screen.height / 2 - buttonWidth - 10 * Config.HeightRatio, buttonWidth, buttonWidth), "", "RestartBT")) {
+			// timeScale persists across scene loads, so it is reset to 1 before loading.
+			Time.timeScale = 1;
+			Application.LoadLevel(Application.loadedLevel); 
+		}
+		if (GUI.Button (new Rect(20 * Config.WidthRatio, Screen.height / 2 + 10 * Config.HeightRatio, buttonWidth, buttonWidth), "", "MenuBT")) {
+			Time.timeScale = 1;
+			Application.LoadLevel("menu"); 
+		}
+
+	}
+	
+	
+	
+	public void askForPause(){
+		// In steps 2 and 6 only audio is paused; pause state is not toggled.
+		if(Config.Step == 2 || Config.Step == 6){
+			AudioListener.pause = true;
+			return;
+		}
+
+		if(Config.Step != 3){
+			// The step is saved so resuming restores it. A saved step of 7 resumes as 0.
+			Config.LastStep = Config.Step;
+			Config.Step = 3;
+			allControl.SetActive(false);
+			Config.showGUI = false;
+			myWrite.ecrirePause();
+
+			Time.timeScale = 0;
+			AudioListener.pause = true;
+
+			this.enabled = true;
+
+		}else{
+			allControl.SetActive(true);
+			Config.showGUI = true;
+			Time.timeScale = 1;
+			if(!Config.muteAll){
+				AudioListener.pause = false;
+			}
+			Config.Step = Config.LastStep;
+			if(Config.Step == 7) Config.Step = 0;
+			myWrite.clearPause();
+			
+			this.enabled = false;
+		}
+	}
+
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Star pickup; expects an UpsideCheck on its parent object.
+/// </summary>
+public class UpsideCheckStar : MonoBehaviour
+{
+    UpsideCheck myWaterLand;
+
+    void Start()
+    {
+        myWaterLand = (UpsideCheck)transform.parent.GetComponent(typeof(UpsideCheck));
+    }
+    void OnTriggerEnter(Collider check)
+    {
+        if (check.gameObject.layer == 8) {
+            this.gameObject.SetActive(false);
+            myWaterLand.getStar();
+        }
+    }
+}
