@@ -65,6 +65,18 @@ public static class Config {
 	public const int    typeSBCanadair = 1;
 
 	/// <summary>
+	/// Mission types under the names InitMissions uses, with the values of the type constants
+	/// above.
+	/// </summary>
+	public enum TypeMission {freeflight = typeFreeFlight, SeaPlane = typeWaterLand, Parking = typeParking,
+		TakeOff = typeTakeOff, Landing = typeLanding, Checkpoint = typeCheckpoint, ShutdownEngine = typeEngineBreak,
+		Advertisement = typePub, FollowMe = typeFollowMe, Loop = typeLoop, Roll = typeRoll, Uturn = typeUturn,
+		AeroLanding = typeTutoPa47, Spin = typeSpin, Upsidedown = typeUpsideDown, SkyWriting = typeSkyWriting,
+		LandingCarrier = typeCarrier, FireExtinguished = typeCanadair, Exploding_balloon = typeBalloon,
+		Airplane = typeBirds, Hedgehopping = typeRazmotte, other = typeTempest};
+	public enum TypeSB {None = typeSBNone, Canadair = typeSBCanadair};
+
+	/// <summary>
 	/// Frame-rate thresholds for the low-FPS modes.
 	/// </summary>
 	public static int	constLowFps1 = 30;	

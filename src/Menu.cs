@@ -53,6 +53,53 @@ public class Menu : MonoBehaviour
 
 
 
+    void Awake()
+    {
+        if (!Config.isInitailzed)
+        {
+            InitGame();
+        }
+    }
+
+    /// <summary>
+    /// The game's start-up, once: the mission list, the screen ratios and what the menu saved in
+    /// an earlier run.
+    /// </summary>
+    private void InitGame()
+    {
+        Config.isInitailzed = true;
+        InitMissions.setAllMissions();
+
+        Config.WidthRatio = Screen.width / Config.FictifWidth;
+        Config.HeightRatio = Screen.height / Config.FictifHeight;
+        Config.WidthRealRatio = Config.WidthRatio;
+        Config.HeightRealRatio = Config.HeightRatio;
+
+        Config.muteAll = PlayerPrefs.GetInt("muteall", 0) == 1;
+        Config.muteMusic = PlayerPrefs.GetInt("mutemusic", 0) == 1;
+        if (Config.muteAll)
+        {
+            AudioListener.pause = true;
+        }
+        Config.SelectPage = PlayerPrefs.GetInt("selectpage", 0);
+        Config.PubProvider = PlayerPrefs.GetInt("pubprovider", 0);
+        Config.pub_line1 = PlayerPrefs.GetString("pub_line1", string.Empty);
+        Config.pub_line2 = PlayerPrefs.GetString("pub_line2", string.Empty);
+        Config.pub_line3 = PlayerPrefs.GetString("pub_line3", string.Empty);
+        Config.pub_url = PlayerPrefs.GetString("pub_url", string.Empty);
+
+        int pubVersion = PlayerPrefs.GetInt("pub_version", 0);
+        if (pubVersion != 0 && Utils.CheckFileOnDisk(pubVersion))
+        {
+            Config.pub_image = new Texture2D(1, 1);
+            Config.pub_image.LoadImage(File.ReadAllBytes(Application.persistentDataPath + "/airdroid_" + pubVersion.ToString() + ".png"));
+        }
+        else
+        {
+            Config.pub_image = (Texture2D)Resources.Load("img/pubicon");
+        }
+    }
+
     void Start()
     {
         guiBackgroundMenu = (GUITexture)GameObject.Find("Background0").GetComponent(typeof(GUITexture));

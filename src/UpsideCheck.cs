@@ -7,7 +7,7 @@ using UnityEngine;
 public class UpsideCheck : MonoBehaviour
 {
 
-	public AirCheckWarn myFristCheck;
+	public UpsideCheckWarn myFristCheck;
 	Write myWrite;
 	string Msg10 = "Good Work ! Land next to the goal";
 	public Transform myAircraft;
@@ -27,7 +27,7 @@ public class UpsideCheck : MonoBehaviour
 
 	bool beaconActive;
 
-	AirCheckWarn myCurrentCheck;
+	UpsideCheckWarn myCurrentCheck;
 
 	void Start()
 	{

@@ -17,8 +17,12 @@ public class UpsideCheckWarn : MonoBehaviour
     public bool isFinnish = true;
     UpsideCheck myCheckmain;
 	public AirCheckWarn3Star have3StarEquivalent;
-	public AirCheckWarn myNextCheck;
+	public UpsideCheckWarn myNextCheck;
 	public bool UpsideDown;
+	/// <summary>
+	/// A ring that takes the aircraft either way up.
+	/// </summary>
+	public bool UpsideDontCare;
 
     void Start()
     {

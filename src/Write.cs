@@ -92,7 +92,7 @@ public class Write : MonoBehaviour {
 		isPause=true;
 		initPause=false;
 	}
-	public void ecrireTopLeft (string msg,int color,bool radar) {
+	public void ecrireTopLeft (string msg,int color=0,bool radar=false) {
 		hasRadar=radar;
 		msgTopLeft=msg;
 		if(color==0){
