@@ -32,7 +32,7 @@ public static class Program
 			Console.WriteLine("> " + line);
 			try
 			{
-				if (!Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries))) break;
+				if (!Command(line)) break;
 			}
 			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
 			{
@@ -49,8 +49,12 @@ public static class Program
 	/// </summary>
 	static Vector3 ScreenPoint(string x, string y) => new Vector3(F(x), Screen.height - F(y), 0);
 
-	static bool Run(string[] c)
+	/// <summary>
+	/// Runs one command line; false for quit.
+	/// </summary>
+	public static bool Command(string line)
 	{
+		string[] c = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		switch (c[0])
 		{
 			case "frames": Host.Frames(int.Parse(c[1])); break;
@@ -96,7 +100,7 @@ public static class Program
 	/// Loads a scene as Application.LoadLevel would; for a mission scene its mission becomes the
 	/// current one, as the menu would have set it.
 	/// </summary>
-	static void LoadScene(string name)
+	public static void LoadScene(string name)
 	{
 		if (Config.AllMissions == null) InitMissions.setAllMissions();
 		int index = Config.AllMissions.FindIndex(m => string.Equals(m.Scene, name, StringComparison.OrdinalIgnoreCase));
