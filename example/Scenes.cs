@@ -159,7 +159,9 @@ public static class Scenes
 		camera.AddComponent<Write>();
 		var cameraMove = camera.AddComponent<CameraMove>();
 
-		var aircraft = Obj("Aircraft", null, new Vector3(0, 1, 0));
+		// A mission with initSpeed starts in flight, above the ground (the mission content may
+		// place it at its own height).
+		var aircraft = Obj("Aircraft", null, new Vector3(0, mission.initSpeed > 0 ? 20 : 1, 0));
 		aircraft.layer = 8;
 		var body = aircraft.AddComponent<Rigidbody>();
 		body.mass = 1000;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Static builder for the shared mission list. Every mission is a fresh OneMission filled field by
 /// field and appended to Config.AllMissions, so list order follows the order of the blocks below,
-/// not the Id values: Id 3 comes first and Id 1 is the eleventh entry. Code that needs a particular
+/// not the Id values: Id 3 comes first and Id 1 is the twelfth entry. Code that needs a particular
 /// mission should look it up by Id rather than by index.
 /// </summary>
 public static class InitMissions

@@ -70,7 +70,8 @@ namespace UnityEngine
 	/// </summary>
 	public partial class WWW : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		static HttpClient client;
+		static System.Net.IWebProxy clientProxy;
 		readonly Task task;
 		byte[] data = new byte[0];
 		public string url { get; }
@@ -79,11 +80,18 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
+			// A handler keeps the proxy of its first request: a new client when HttpClient.DefaultProxy changed.
+			if (client == null || clientProxy != HttpClient.DefaultProxy)
+			{
+				clientProxy = HttpClient.DefaultProxy;
+				client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+			}
+			var http = client;
 			task = Task.Run(async () =>
 			{
 				try
 				{
-					using var response = await client.GetAsync(url);
+					using var response = await http.GetAsync(url);
 					data = await response.Content.ReadAsByteArrayAsync();
 					if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
