@@ -1,41 +1,43 @@
 using UnityEngine;
 
 /// <summary>
-/// Blinks the object's renderer between its own colour and red while the warning is on (the
-/// landing pad of the Pub mission).
+/// Blinks a renderer while the warning is on: 0.4 s in its first colour, then 0.9 s red. The
+/// landing pad of the Pub mission blinks its own renderer and colour; the rings (CheckWarn,
+/// AirCheckWarn3Star) set theirs to green, as UpsideCheckWarn.
 /// </summary>
 public class Clignote : MonoBehaviour
 {
-	bool isWarning;
-	bool trigger;
+	protected Renderer thisRenderer;
+	protected Color color1;
+	Color color2 = new Color(255f / 255f, 0f, 0f);
+	bool trigger = true;
 	float wait1sec;
-	Color color1;
-	Color color2;
+	/// <summary>
+	/// Starts off; it only blinks after setWarning(true).
+	/// </summary>
+	public bool isFinnish = true;
 
-	void Start ()
+	protected virtual void Start ()
 	{
-		trigger = true;
-		wait1sec = 0f;
-		color1 = renderer.material.color;
-		color2 = (new Color(255f / 255f, 0f, 0f));
+		thisRenderer = renderer;
+		color1 = thisRenderer.material.color;
 	}
 
 	void Update ()
 	{
-		if (!isWarning) return;
+		if (isFinnish) return;
 
 		wait1sec += Time.deltaTime;
 		if (trigger) {
-			// Same timing as the rings: 0.4 s in its own colour, then 0.9 s red.
 			if (wait1sec >= 0.4f) {
-				renderer.material.color = color2;
+				thisRenderer.material.color = color2;
 				trigger = false;
 				wait1sec = 0f;
 			}
 		}
 		else {
 			if (wait1sec >= 0.9f) {
-				renderer.material.color = color1;
+				thisRenderer.material.color = color1;
 				trigger = true;
 				wait1sec = 0f;
 			}
@@ -47,11 +49,11 @@ public class Clignote : MonoBehaviour
 	/// </summary>
 	public void setWarning (bool warning)
 	{
-		isWarning = warning;
+		isFinnish = !warning;
 		trigger = true;
 		wait1sec = 0f;
 		if (!warning) {
-			renderer.material.color = color1;
+			thisRenderer.material.color = color1;
 		}
 	}
 }

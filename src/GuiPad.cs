@@ -2,11 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// Centre touch zone used to turn the view: follows one finger that began inside the zone and
-/// gives its screen position in pixels (y up).
+/// gives its screen position in pixels (y up). GuiButton and GuiPadThrotle follow their finger the
+/// same way.
 /// </summary>
 public class GuiPad : MonoBehaviour {
 	
-	GUITexture myGui;
 	public Vector2 position;	// Screen position of the followed finger
 	public Rect touchZone;	// Place on screen + height and width sensetive touch area
 	
@@ -15,15 +15,14 @@ public class GuiPad : MonoBehaviour {
 	int lastFingerId = -1;
 	
 	// Use this for initialization
-	public void StartMe () {
+	public virtual void StartMe () {
 		
 		position = Vector2.zero;
 		
-		myGui = (GUITexture)GetComponent(typeof(GUITexture));
-		touchZone = myGui.pixelInset;
+		touchZone = ((GUITexture)GetComponent(typeof(GUITexture))).pixelInset;
 	}
 	
-	public void ResetPad() {
+	public virtual void ResetPad() {
 		lastFingerId = -1;
 		
 		status = Constantes.INACTIF;
@@ -32,7 +31,16 @@ public class GuiPad : MonoBehaviour {
 	}
 	
 	// UpdateMe is called once per frame
-	public void UpdateMe (Touch touch) {
+	public virtual void UpdateMe (Touch touch) {
+		
+		if(Follow(touch)) position = touch.position;
+	}
+	
+	/// <summary>
+	/// Sets status from the followed finger's touch; false for another finger's touch, which leaves
+	/// the control as it was.
+	/// </summary>
+	protected bool Follow (Touch touch) {
 		
 		// A new touch is taken only if it begins inside the zone; after that the same finger is
 		// followed even when it leaves the zone.
@@ -43,8 +51,7 @@ public class GuiPad : MonoBehaviour {
 		}
 		else
 		{
-			// Touches from other fingers return here, so position and status stay as they were.
-			if(lastFingerId != touch.fingerId) return;
+			if(lastFingerId != touch.fingerId) return false;
 			
 			if(touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
 			{
@@ -56,7 +63,6 @@ public class GuiPad : MonoBehaviour {
 				status = Constantes.SORTIE;
 			}
 		}
-		
-		position = touch.position;
+		return true;
 	}
 }

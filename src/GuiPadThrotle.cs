@@ -4,16 +4,9 @@ using UnityEngine;
 /// Throttle lever: the touch height in the zone gives position.y, 0 at the bottom to 1 at the top.
 /// The handle (child "MobilePad") slides up the zone with the command, at the bottom when idle.
 /// </summary>
-public class GuiPadThrotle : MonoBehaviour {
-	
-	GUITexture myGui;
-	public Vector2 position;	// position.y is the throttle 0..1, x stays zero
-	public Rect touchZone;	// Place on screen + height and width sensetive touch area
-	
-	public int status;
+public class GuiPadThrotle : GuiPad {
 	
 	GUITexture guiMobilePad;
-	int lastFingerId = -1;
 	
 	float mobilePadHeight;
 	// Distance the handle can travel, from the bottom of the zone to its top.
@@ -22,12 +15,9 @@ public class GuiPadThrotle : MonoBehaviour {
 	Rect MobilePadRect;
 	
 	// Use this for initialization
-	public void StartMe () {
+	public override void StartMe () {
 		
-		position = Vector2.zero;
-		
-		myGui = (GUITexture)GetComponent(typeof(GUITexture));
-		touchZone = myGui.pixelInset;
+		base.StartMe();
 		
 		guiMobilePad = (GUITexture)transform.FindChild("MobilePad").GetComponent(typeof(GUITexture));
 		
@@ -41,12 +31,8 @@ public class GuiPadThrotle : MonoBehaviour {
 		guiMobilePad.pixelInset = MobilePadRect;
 	}
 	
-	public void ResetPad() {
-		lastFingerId = -1;
-		
-		status = Constantes.INACTIF;
-		
-		position = Vector2.zero;
+	public override void ResetPad() {
+		base.ResetPad();
 		
 		MobilePadUpdate(0f);
 	}
@@ -59,31 +45,10 @@ public class GuiPadThrotle : MonoBehaviour {
 	}
 	
 	// UpdateMe is called once per frame
-	public void UpdateMe (Touch touch) {
+	public override void UpdateMe (Touch touch) {
 		
-		// A new touch is taken only if it begins inside the zone; after that the same finger is
-		// followed even when it leaves the zone.
-		if(touch.phase == TouchPhase.Began && touchZone.Contains(touch.position))
-		{
-			status = Constantes.ENTREE;
-			lastFingerId = touch.fingerId;
-		}
-		else
-		{
-			// Touches from other fingers return here, so position and status stay as they were.
-			if(lastFingerId != touch.fingerId) return;
-			
-			if(touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
-			{
-				status = Constantes.TRANSITION;
-			}
-			else
-			{
-				// Released or cancelled: position keeps the last value until ResetPad runs.
-				status = Constantes.SORTIE;
-				return;
-			}
-		}
+		// Released or cancelled: position keeps the last value until ResetPad runs.
+		if(!Follow(touch) || status == Constantes.SORTIE) return;
 		
 		// A touch at the bottom of the zone gives 0, at the top 1; beyond the edges the value is
 		// clamped.
