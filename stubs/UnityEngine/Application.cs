@@ -30,8 +30,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static int loadedLevel { get; private set; } = -1;
 		public static string loadedLevelName { get; private set; } = "";
-		public static bool isLoadingLevel => pendingLevel != null;
-		public static bool isPlaying => true;
 		public static readonly List<string> openedURLs = new List<string>();
 		public static bool quitRequested { get; private set; }
 
@@ -141,15 +139,9 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) => Values().TryGetValue(key, out var v) && int.TryParse(v, out int i) ? i : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0) =>
-			Values().TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Values().TryGetValue(key, out var v) ? v : defaultValue;
 		public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
-		public static void SetFloat(string key, float value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, value);
-		public static bool HasKey(string key) => Values().ContainsKey(key);
-		public static void DeleteKey(string key) { Values().Remove(key); Save(); }
-		public static void DeleteAll() { Values().Clear(); Save(); }
 
 		/// <summary>
 		/// Writes every key to the file, one "key TAB value" a line.
@@ -202,14 +194,10 @@ namespace UnityEngine
 	public static partial class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1;
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
-		public static float realtimeSinceStartup => (float)(DateTime.UtcNow - start).TotalSeconds;
-		static readonly DateTime start = DateTime.UtcNow;
-		internal static void Clear() { deltaTime = unscaledDeltaTime = time = 0; frameCount = 0; fixedDeltaTime = 0.02f; timeScale = 1; }
+		internal static void Clear() { deltaTime = time = 0; fixedDeltaTime = 0.02f; timeScale = 1; }
 	}
 
 	public static partial class Debug
@@ -224,8 +212,6 @@ namespace UnityEngine
 			logged.Add(message?.ToString());
 			if (echo) Console.WriteLine("[log] " + message);
 		}
-		public static void LogWarning(object message) => Log(message);
-		public static void LogError(object message) => Log(message);
 	}
 
 	/// <summary>

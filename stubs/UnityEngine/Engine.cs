@@ -14,7 +14,7 @@ namespace UnityEngine
 	internal static partial class Engine
 	{
 		internal static readonly List<GameObject> Objects = new List<GameObject>();
-		static readonly List<(MonoBehaviour owner, string method, float due, float rate)> invokes = new List<(MonoBehaviour, string, float, float)>();
+		static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(Object target, float due)> toDestroy = new List<(Object, float)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -112,10 +112,8 @@ namespace UnityEngine
 
 		internal static void Frame(float dt)
 		{
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			RunStarts();
 			fixedTime += Time.deltaTime;
 			float frameDelta = Time.deltaTime;
@@ -138,12 +136,10 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		internal static void AddInvoke(MonoBehaviour b, string method, float time, float rate) =>
-			invokes.Add((b, method, Time.time + time, rate));
+		internal static void AddInvoke(MonoBehaviour b, string method, float time) =>
+			invokes.Add((b, method, Time.time + time));
 		internal static void CancelInvoke(MonoBehaviour b, string method) =>
 			invokes.RemoveAll(i => i.owner == (object)b && (method == null || i.method == method));
-		internal static bool IsInvoking(MonoBehaviour b, string method) =>
-			invokes.Any(i => i.owner == (object)b && i.method == method);
 
 		static void RunInvokes()
 		{
@@ -153,7 +149,6 @@ namespace UnityEngine
 				if (due.owner is null) return;
 				invokes.Remove(due);
 				if (due.owner.destroyed) continue;
-				if (due.rate > 0) invokes.Add((due.owner, due.method, due.due + due.rate, due.rate));
 				Call(due.owner, due.method);
 			}
 		}
@@ -165,7 +160,6 @@ namespace UnityEngine
 			Step(c);
 			return c;
 		}
-		internal static void StopCoroutines(MonoBehaviour b) => coroutines.RemoveAll(c => c.owner == (object)b);
 
 		static void Step(Coroutine c)
 		{
@@ -184,8 +178,6 @@ namespace UnityEngine
 				if (c.done || !c.owner.gameObject.activeInHierarchy) continue;
 				if (c.waitFor is WWW www) www.Wait();
 				if (c.waitFor is AsyncOperation op && !op.isDone) continue;
-				if (c.waitFor is WaitForSeconds w && w.until > Time.time) continue;
-				if (c.waitFor is Coroutine other && !other.done) continue;
 				Step(c);
 			}
 		}
@@ -307,11 +299,5 @@ namespace UnityEngine
 			toDestroy.Clear();
 			fixedTime = 0;
 		}
-	}
-
-	public sealed partial class WaitForSeconds
-	{
-		internal float until;
-		public WaitForSeconds(float seconds) { until = Time.time + seconds; }
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public partial class RectOffset
 	{
@@ -32,8 +31,6 @@ namespace UnityEngine
 	{
 		public string name = "";
 		public int fontSize;
-		public FontStyle fontStyle;
-		public bool wordWrap;
 		public TextAnchor alignment;
 		public RectOffset padding = new RectOffset(), overflow = new RectOffset(), margin = new RectOffset(), border = new RectOffset();
 		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), hover = new GUIStyleState(), focused = new GUIStyleState();
@@ -78,7 +75,6 @@ namespace UnityEngine
 			if (!styles.TryGetValue(styleName, out var s)) styles[styleName] = s = new GUIStyle(styleName);
 			return s;
 		}
-		public GUIStyle FindStyle(string styleName) => GetStyle(styleName);
 		public GUIStyle label => GetStyle("label");
 		public GUIStyle button => GetStyle("button");
 		public GUIStyle box => GetStyle("box");
@@ -117,8 +113,6 @@ namespace UnityEngine
 		public static GUISkin skin { get => currentSkin ?? defaultSkin; set => currentSkin = value; }
 		public static int depth;
 		public static Color color = Color.white;
-		public static Color backgroundColor = Color.white;
-		public static Color contentColor = Color.white;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static bool enabled = true;
 		public static bool changed;
@@ -236,6 +230,5 @@ namespace UnityEngine
 		public Rect pixelInset;
 		public Color color = Color.gray;
 		public Texture texture;
-		public bool HitTest(Vector3 screenPosition) => pixelInset.Contains(screenPosition);
 	}
 }

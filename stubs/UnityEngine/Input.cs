@@ -17,8 +17,6 @@ namespace UnityEngine
 		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
-		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -33,20 +31,14 @@ namespace UnityEngine
 		internal static Vector3 mouseDownPosition;
 
 		public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0;
-		public static float GetAxisRaw(string name) => GetAxis(name);
-		public static bool GetButton(string name) => held.Contains(name);
 		public static bool GetButtonDown(string name) => down.Contains(name);
 		public static bool GetButtonUp(string name) => up.Contains(name);
-		public static bool GetKey(KeyCode key) => held.Contains("key:" + key);
 		public static bool GetKeyDown(KeyCode key) => down.Contains("key:" + key);
-		public static bool GetKeyUp(KeyCode key) => up.Contains("key:" + key);
-		public static bool GetMouseButton(int button) => mouseHeld[button];
 		public static bool GetMouseButtonDown(int button) => mouseDown[button];
 		public static bool GetMouseButtonUp(int button) => mouseUp[button];
 		public static int touchCount => touchList.Count;
 		public static Touch GetTouch(int index) => touchList[index];
 		public static Touch[] touches => touchList.ToArray();
-		public static bool multiTouchEnabled = true;
 
 		// Set by the host.
 		public static void SetAxis(string name, float value) => axes[name] = value;
@@ -71,7 +63,7 @@ namespace UnityEngine
 		public static void SetTouch(int fingerId, TouchPhase phase, Vector2 position)
 		{
 			int i = touchList.FindIndex(t => t.fingerId == fingerId);
-			var touch = new Touch { fingerId = fingerId, phase = phase, position = position, tapCount = 1 };
+			var touch = new Touch { fingerId = fingerId, phase = phase, position = position };
 			if (i < 0) touchList.Add(touch);
 			else { touch.deltaPosition = position - touchList[i].position; touchList[i] = touch; }
 		}
@@ -107,8 +99,6 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; } = 800;
 		public static int height { get; private set; } = 480;
-		public static float dpi = 160;
-		public static int sleepTimeout;
 		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 }

@@ -21,12 +21,9 @@ namespace UnityEngine
 		public float pitch = 1;
 		public float time;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake;
 		public bool isPlaying { get; private set; }
 		public int playCount { get; private set; }
 		public void Play() { isPlaying = true; playCount++; }
-		public void PlayOneShot(AudioClip c) { playCount++; }
 		public void Stop() { isPlaying = false; time = 0; }
 		public void Pause() { isPlaying = false; }
 	}
@@ -62,7 +59,6 @@ namespace UnityEngine
 		/// The PNG image this texture holds.
 		/// </summary>
 		public byte[] EncodeToPNG() => image ?? new byte[0];
-		public void Apply() { }
 	}
 
 	/// <summary>
@@ -151,19 +147,11 @@ namespace UnityEngine
 				+ (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * dt * b.inTangent;
 		}
 
-		public int AddKey(float time, float value)
-		{
-			keys = keys.Append(new Keyframe(time, value)).OrderBy(k => k.time).ToArray();
-			return Array.FindIndex(keys, k => k.time == time);
-		}
-
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
 		{
 			float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, slope), new Keyframe(timeEnd, valueEnd, slope, 0));
 		}
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) =>
-			new AnimationCurve(new Keyframe(timeStart, valueStart, 0, 0), new Keyframe(timeEnd, valueEnd, 0, 0));
 	}
 
 	public partial class Material : Object
@@ -195,7 +183,6 @@ namespace UnityEngine
 	public partial class Camera : Behaviour
 	{
 		public RenderingPath renderingPath;
-		public float fieldOfView = 60;
 		public static Camera main => Engine.Objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.camera).FirstOrDefault(c => c != null);
 	}
 
@@ -208,8 +195,6 @@ namespace UnityEngine
 	{
 		public bool emit = true;
 		public bool enabled = true;
-		public int particleCount { get; private set; }
-		public void Emit() { particleCount++; }
 	}
 
 	public partial class InteractiveCloth : Behaviour
@@ -238,19 +223,6 @@ namespace UnityEngine
 				max = new Vector3(Math.Max(max.x, v.x), Math.Max(max.y, v.y), Math.Max(max.z, v.z));
 			}
 			bounds = new Bounds((min + max) * 0.5f, max - min);
-		}
-		/// <summary>
-		/// Each vertex's normal is the average of the faces around it.
-		/// </summary>
-		public void RecalculateNormals()
-		{
-			var n = new Vector3[vertices.Length];
-			for (int i = 0; i + 2 < triangles.Length; i += 3)
-			{
-				Vector3 f = Vector3.Cross(vertices[triangles[i + 1]] - vertices[triangles[i]], vertices[triangles[i + 2]] - vertices[triangles[i]]);
-				n[triangles[i]] += f; n[triangles[i + 1]] += f; n[triangles[i + 2]] += f;
-			}
-			normals = n.Select(v => v.normalized).ToArray();
 		}
 		internal Mesh Copy() => new Mesh
 		{

@@ -44,9 +44,6 @@ namespace UnityEngine
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static Object FindObjectOfType(Type t) =>
-			Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(c => t.IsInstanceOfType(c));
 	}
 
 	public sealed partial class GameObject : Object
@@ -96,19 +93,10 @@ namespace UnityEngine
 		public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
 		public T GetComponent<T>() where T : class => components.FirstOrDefault(c => !c.destroyed && c is T) as T;
 		public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-		public Component[] GetComponents(Type t) => components.Where(c => !c.destroyed && t.IsInstanceOfType(c)).ToArray();
 		public T GetComponentInChildren<T>() where T : class =>
 			GetComponent<T>() ?? transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
 		public T[] GetComponentsInChildren<T>() where T : class =>
 			components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
-
-		/// <summary>
-		/// Calls the method on every MonoBehaviour of this object that has it.
-		/// </summary>
-		public void SendMessage(string methodName, object value = null)
-		{
-			foreach (var b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, methodName, value);
-		}
 
 		/// <summary>
 		/// The first active object of that name, in creation order; a path a/b looks below a.
@@ -125,7 +113,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => Engine.Objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public AudioSource audio => GetComponent<AudioSource>();
@@ -148,7 +135,6 @@ namespace UnityEngine
 		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() where T : class => gameObject.GetComponentsInChildren<T>();
-		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public AudioSource audio => gameObject.audio;
@@ -184,7 +170,6 @@ namespace UnityEngine
 				if (this is MonoBehaviour m) Engine.EnabledChanged(m);
 			}
 		}
-		public bool isActiveAndEnabled => enabledValue && gameObject.activeInHierarchy;
 	}
 
 	public partial class MonoBehaviour : Behaviour
@@ -197,14 +182,10 @@ namespace UnityEngine
 		/// <summary>
 		/// Calls the method after t seconds of scaled time.
 		/// </summary>
-		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
-		public void InvokeRepeating(string methodName, float time, float rate) => Engine.AddInvoke(this, methodName, time, rate);
+		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
 		public void CancelInvoke() => Engine.CancelInvoke(this, null);
 		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-		public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopAllCoroutines() => Engine.StopCoroutines(this);
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public sealed partial class Coroutine
@@ -247,8 +228,6 @@ namespace UnityEngine
 			localScale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
 		}
 		public Transform root => parentValue == null ? this : parentValue.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		public Vector3 lossyScale => parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale);
@@ -263,7 +242,6 @@ namespace UnityEngine
 			set => localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
@@ -274,8 +252,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale, q = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(q.x / s.x, q.y / s.y, q.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
@@ -285,10 +261,6 @@ namespace UnityEngine
 			else rotation = Quaternion.Euler(eulers) * rotation;
 		}
 		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-		public void Translate(Vector3 d) => position += rotation * d;
-		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-		public void LookAt(Vector3 worldPosition, Vector3 up) => rotation = Quaternion.LookRotation(worldPosition - position, up);
 
 		/// <summary>
 		/// A child by name, or a path of names separated by '/'.
