@@ -136,6 +136,8 @@ public static class Program
 		var physics = aircraft?.GetComponent<AircraftPhysics>();
 		if (physics != null)
 			Console.WriteLine($"  aircraft {aircraft.transform.position} angles {aircraft.transform.eulerAngles} speed {physics.vitesseSpeed:F1} kts  status {physics.Status}");
+		foreach (var g in Host.objects.Where(g => g.activeInHierarchy && g.GetComponent<MeshFilter>() != null))
+			Console.WriteLine($"  mesh {g.name} {g.GetComponent<MeshFilter>().mesh.vertexCount} vertices at {g.transform.position}{(g.rigidbody != null ? " thrown" : "")}");
 	}
 
 	static int StatsServer(int port)
