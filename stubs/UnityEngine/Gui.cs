@@ -83,15 +83,13 @@ namespace UnityEngine
 
 	/// <summary>
 	/// One recorded draw: what, where on the screen (GUI coordinates), with which text, style and
-	/// texture, at which depth and rotation, by which script.
+	/// texture, at which rotation, by which script.
 	/// </summary>
 	public sealed class GUIDraw
 	{
 		public string kind, text, style, texture, owner;
 		public Rect rect;
-		public int depth;
 		public float angle;
-		public Color color;
 		public bool value;
 		public override string ToString() =>
 			$"{kind,-7} {rect} {(text != "" ? "\"" + text.Replace("\n", "\\n") + "\" " : "")}{(style != "" ? "[" + style + "] " : "")}{(texture != null ? "tex:" + texture + " " : "")}{(angle != 0 ? $"rot:{angle:F0} " : "")}{(kind == "Toggle" ? (value ? "on " : "off ") : "")}<{owner}>";
@@ -157,7 +155,7 @@ namespace UnityEngine
 			var d = new GUIDraw
 			{
 				kind = kind, rect = Screen(rect), text = text ?? "", style = style?.name ?? "", texture = texture?.name,
-				depth = depth, angle = Mathf.Atan2(matrix.m10, matrix.m00) * Mathf.Rad2Deg, color = color,
+				angle = Mathf.Atan2(matrix.m10, matrix.m00) * Mathf.Rad2Deg,
 				owner = caller?.GetType().Name ?? ""
 			};
 			drawn.Add(d);

@@ -80,8 +80,6 @@ namespace UnityEngine
 		public Vector3 max => center + extents;
 		public bool Intersects(Bounds b) =>
 			min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
-		public bool Contains(Vector3 p) =>
-			p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 	}
 
 	public abstract partial class Collider : Component
