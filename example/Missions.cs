@@ -87,7 +87,8 @@ public static class Missions
 		flag.AddComponent<PubCloth>();
 		main.firstCheck = Checks(f, new Vector3(0, 10, 150), new Vector3(0, 15, 300), new Vector3(0, 10, 450))[0];
 		Stars<PubStar>(f, new Vector3(0, 10, 100), new Vector3(0, 12, 220));
-		var pad = Obj("Pad", null, new Vector3(0, 0, 700));
+		var pad = Obj("Pad", null, new Vector3(0, 0, 900));
+		Beacon(pad.transform.position);
 		pad.AddComponent<MeshRenderer>();
 		pad.AddComponent<Clignote>();
 	}

@@ -30,6 +30,7 @@ public class PubMain : MonoBehaviour {
 	private bool	beginSideCam;
 	
 	private Clignote	myWarn;
+	private WinLostGui	myWinLostGui;
 
 	void Awake ()
 	{
@@ -37,6 +38,7 @@ public class PubMain : MonoBehaviour {
 		
 		myCam = (CameraMove)GameObject.Find ("Main Camera").GetComponent (typeof(CameraMove));
 		myWarn = (Clignote)GameObject.Find("Pad").GetComponent (typeof(Clignote));
+		myWinLostGui = (WinLostGui)GameObject.Find ("WinLostBox").GetComponent (typeof(WinLostGui));
 		
 		currentCheck = firstCheck;
 		countCheck=0;
@@ -67,6 +69,11 @@ public class PubMain : MonoBehaviour {
 				myCam.ForceAngleCamLiveStop();
 				myWrite.ecrireTopLeft (Msg5, 2, true);
 			}
+		}
+		// Once the last checkpoint has lit the pad, stopping within 80 of it ends the mission.
+		Vector3 pad = myWarn.transform.position;
+		if(!myWarn.isFinnish && Config.Step == EnumStep.PlayStade && myAirCraft.vitesseSpeed01 < 0.1f && Vector2.Distance(new Vector2(pad.x,pad.z),new Vector2(myCraft.position.x,myCraft.position.z)) < 80f){
+			missionOK();
 		}
 	}
 
@@ -99,6 +106,8 @@ public class PubMain : MonoBehaviour {
 			Config.winNbStar = 1;
 		}
 		Config.winScore= Config.currentScore.ToString();
+		Config.Step = EnumStep.GameOver;
+		myWinLostGui.ShowResultBox (true, Config.winNbStar, Config.winScore);
 	}
 	
 	public void validCheckPoint ()

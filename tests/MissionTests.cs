@@ -154,7 +154,7 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
-	public void PubCountsStarsTurnsToTheSideViewAndBlinksThePad()
+	public void PubCountsStarsTurnsToTheSideViewAndEndsAtThePad()
 	{
 		Run("scene Pub", "frames 2");
 		TakeOff();
@@ -172,6 +172,7 @@ public class MissionTests : GameTest
 		Assert.True(camera.position.y < Aircraft.position.y);
 		Assert.StartsWith("Time before normal cam : ", TopLeft);
 		Until(() => TopLeft == "Great, she saw you ! Go Landing now", 900);
+		Assert.NotEmpty(Drawn("fleche"));
 		Run("frames 200");
 		Assert.InRange(camera.position.x - Aircraft.position.x, -1, 1);
 
@@ -180,6 +181,18 @@ public class MissionTests : GameTest
 		Until(() => Colour("Pad") == Color.red, 30);
 		Until(() => Colour("Pad") == Color.white, 60);
 		Assert.Equal(EnumStep.PlayStade, Config.Step);
+
+		// Stopped short of the pad: nothing ends; stopped beside it: won, with the stars caught.
+		Land();
+		Run("frames 150");
+		Assert.True(Aircraft.position.z < 820 && Craft.vitesseSpeed01 < 0.1f);
+		Assert.Equal(EnumStep.PlayStade, Config.Step);
+		Run("release Brake", "axis Thrust 0.3");
+		Until(() => Aircraft.position.z > 860);
+		Run("axis Thrust 0", "hold Brake");
+		Until(() => Config.Step == EnumStep.GameOver, 300);
+		AssertResult("Mission Complete", 3, "Stars : 2 ");
+		Assert.Equal(3, Best);
 	}
 
 	[Fact]
