@@ -131,7 +131,7 @@ public static class Missions
 		main.Beacon = Beacon(new Vector3(0, 0, 500));
 		main.myCraft = f.Physics;
 		main.myAircraft = f.Aircraft.transform;
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 8; i++)
 		{
 			var balloon = Obj("Balloon" + (i + 1), null, new Vector3(0, 20, 40 + 40 * i));
 			var body = balloon.AddComponent<Rigidbody>();
@@ -199,7 +199,7 @@ public static class Missions
 			if (previous == null) main.myFristCheck = ring; else previous.myNextCheck = ring;
 			previous = ring;
 		}
-		Stars<UpsideCheckStar>(f, new Vector3(0, y, 80));
+		Stars<UpsideCheckStar>(f, new Vector3(0, y, 80), new Vector3(0, y, 380));
 	}
 
 	public static void WaterLand(Flight f)

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Balloon mission: pop balloons in 10 seconds, then land near the beacon; the score is the number
-/// of balloons popped.
+/// Balloon mission: pop balloons in the mission's time limit (opt1 seconds), then land near the
+/// beacon; the score is the number of balloons popped.
 /// </summary>
 public class BalloonMain : MonoBehaviour
 {
@@ -29,7 +29,7 @@ public class BalloonMain : MonoBehaviour
         isFinnished = false;
         Config.currentScore = 0f;
         myAudio = audio;
-        mytime = 10f;
+        mytime = Config.currentMISSION.opt1;
         // While the timer runs, winScore holds the remaining seconds to one decimal, for example
         // "7.3".
         Config.winScore = mytime.ToString("F1");

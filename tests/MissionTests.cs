@@ -56,6 +56,23 @@ public class MissionTests : GameTest
 	}
 
 	/// <summary>
+	/// Flies level towards the point, banking up to 60 degrees to turn, until done.
+	/// </summary>
+	static void FlyTo(Vector3 point, Func<bool> done)
+	{
+		for (int n = 0; !done(); n++)
+		{
+			Assert.True(n < 8000, "still flying after 8000 frames");
+			Vector3 d = point - Aircraft.position;
+			float turn = Mathf.DeltaAngle(Aircraft.eulerAngles.y, Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg);
+			Input.SetAxis("Pitch", Mathf.Clamp(Nose * 0.5f, -1, 1));
+			Input.SetAxis("Roll", Mathf.Clamp((Bank + Mathf.Clamp(turn * 2, -60, 60)) * 0.1f, -1, 1));
+			Host.Frame();
+		}
+		Run("axis Pitch 0", "axis Roll 0");
+	}
+
+	/// <summary>
 	/// Half thrust, a dive to 6 m, the nose just below the horizon to a gentle touch-down, then
 	/// engine off and brakes.
 	/// </summary>
@@ -247,23 +264,25 @@ public class MissionTests : GameTest
 	{
 		UnityEngine.Random.seed = 1;
 		Run("scene Balloon");
-		var beacon = GameObject.Find("Beacon");
+		var beacon = GameObject.Find("Beacon").transform;
 		Run("frames 2", "axis Thrust 0.9");
-		Assert.False(beacon.activeSelf);
-		// Straight through the three balloons, with 4 of the 10 seconds left.
-		Run("frames 300");
-		Assert.Equal(3f, Config.currentScore);
-		Assert.InRange(float.Parse(Config.winScore), 3.8f, 4.2f);
-		Assert.Contains(GUI.drawn, d => d.text == "Exploded Balloons : 3");
+		Assert.False(beacon.gameObject.activeSelf);
+		// Straight through the eight balloons: the mission's 120 s still run after 15.
+		Run("frames 750");
+		Assert.Equal(8f, Config.currentScore);
+		Assert.InRange(float.Parse(Config.winScore), 104.8f, 105.2f);
+		Assert.Contains(GUI.drawn, d => d.text == "Exploded Balloons : 8");
 		Assert.Null(GameObject.Find("Balloon1"));
 
-		Until(() => beacon.activeSelf, 250);
+		// Circling the beacon until the time runs out, then from 400 short of it to a landing.
+		FlyTo(beacon.position, () => beacon.gameObject.activeSelf);
 		Assert.Equal("Good Work ! Land next to the goal", TopLeft);
 		Assert.Equal(EnumStep.PlayStade, Config.Step);
-		Until(() => Aircraft.position.z > 330);
+		FlyTo(beacon.position - new Vector3(0, 0, 400), () => Vector3.Distance(beacon.position - new Vector3(0, 0, 400), Aircraft.position) < 40);
+		FlyTo(beacon.position, () => Aircraft.position.z > beacon.position.z - 170);
 		Land();
 		Until(() => Config.Step == EnumStep.GameOver, 300);
-		AssertResult("Mission Complete", 1, "Balloons : 3 ");
+		AssertResult("Mission Complete", 3, "Balloons : 8 ");
 	}
 
 	[Fact]
@@ -324,7 +343,7 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
-	public void UpsideDownRefusesARingPassedTheWrongWayUp()
+	public void UpsideDownRefusesARingPassedTheWrongWayUpAndWinsBothStars()
 	{
 		Run("scene UpsideDownEZ");
 		var beacon = GameObject.Find("Beacon");
@@ -355,11 +374,12 @@ public class MissionTests : GameTest
 		Until(() => Mathf.Abs(Bank) < 5, 200);
 		Run("axis Roll 0");
 		Assert.False(beacon.activeSelf);
+		Through("Star2");
 		Through("Ring3");
 		Assert.True(beacon.activeSelf);
 		Land(20);
 		Until(() => Config.Step == EnumStep.GameOver, 300);
-		AssertResult("Mission Complete", 2, "Stars : 1 ");
+		AssertResult("Mission Complete", 3, "Stars : 2 ");
 	}
 
 	[Fact]
