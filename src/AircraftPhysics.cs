@@ -9,7 +9,7 @@ public class AircraftPhysics : MonoBehaviour {
 
 	public enum StatusEnum { Ground, Fly, Water, Stop }
 
-	// Commands, -1..1. Thrust is negative only as reverse when stopped.
+	// Commands, -1..1. Thrust is negative only as reverse on the ground.
 	public float Thrust;
 	public float Pitch;
 	public float Roll;
@@ -175,8 +175,8 @@ public class AircraftPhysics : MonoBehaviour {
 	/// </summary>
 	void SurfaceStep (float dt) {
 		float wanted;
-		// Stopped, the engine gives only reverse.
-		if (Status == StatusEnum.Stop) wanted = Mathf.Min (Thrust, 0f) * REVERSE_SPEED;
+		// Stopped, the engine gives nothing forward; a negative thrust on the ground is reverse.
+		if (Status == StatusEnum.Stop || Thrust < 0f) wanted = Mathf.Min (Thrust, 0f) * REVERSE_SPEED;
 		else wanted = Mathf.Max (Thrust, 0f) * TopSpeed;
 		if (breaks && !onWater) wanted = 0f;
 

@@ -33,6 +33,8 @@ public class CameraMove : MonoBehaviour {
 		// The mission comes into play: the view is free until PlayerMove sees a stick input.
 		Config.Step = EnumStep.FreeCam;
 		Config.showGUI = true;
+		// A pause left the sound paused: the new run has it back, as the menu does.
+		if (!Config.muteAll) AudioListener.pause = false;
 
 		isIntro = true;
 		isFreeLook = true;

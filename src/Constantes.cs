@@ -1,5 +1,6 @@
 /// <summary>
-/// States of the touch pads and buttons, and the aircraft's stopped status.
+/// States of the touch pads and buttons, and STOP: the aircraft's status on the ground, where the
+/// keyboard gives reverse.
 /// </summary>
 public static class Constantes {
 	public const int INACTIF = 0,
@@ -7,5 +8,5 @@ public static class Constantes {
 					 TRANSITION = 2,
 					 SORTIE = 3;
 
-	public const AircraftPhysics.StatusEnum STOP = AircraftPhysics.StatusEnum.Stop;
+	public const AircraftPhysics.StatusEnum STOP = AircraftPhysics.StatusEnum.Ground;
 }

@@ -31,8 +31,8 @@ public class InputClavier : MonoBehaviour {
 		float vertical = Input.GetAxis("Pitch");
 		float horizontal = Input.GetAxis("Roll");
 		float thrust = Input.GetAxis("Thrust");
-		// Negative thrust means reverse only when the aircraft is stopped; in flight it is set to
-		// 0.
+		// Negative thrust means reverse only when the aircraft is on the ground (Constantes.STOP);
+		// in flight it is set to 0.
 		if (thrust < 0)
 		{
 			//BackWard

@@ -64,8 +64,10 @@ public class WinLostGui : MonoBehaviour {
 		fs = Mathf.RoundToInt(17f * Config.WidthRatio);
 		if (!isWin && myWrite.hasFailedExplication) {
 			GUI.skin.GetStyle("CreditTitre").fontSize = fs;
-			GUI.Label(new Rect(boxLeft, lineTop, boxWidth, fs), myWrite.failedExplication, "CreditTitre");
-			lineTop += fs + 10f * Config.HeightRatio;
+			// As high as the reason's lines.
+			float reasonHeight = GUI.skin.GetStyle("CreditTitre").CalcSize(new GUIContent(myWrite.failedExplication)).y;
+			GUI.Label(new Rect(boxLeft, lineTop, boxWidth, reasonHeight), myWrite.failedExplication, "CreditTitre");
+			lineTop += reasonHeight + 10f * Config.HeightRatio;
 		}
 
 		// Stars won

@@ -175,14 +175,16 @@ public class FlightTests : GameTest
 		Assert.NotEqual(0.5f, Craft.Pitch);
 		Assert.Equal(0.25f, Craft.Thrust);
 
-		// Reverse only once stopped.
+		// Reverse on the ground, up to 4 kts backwards; in flight the lever goes to 0.
 		Run("axis Roll 0", "axis Pitch 0", "axis Thrust -1", "frames 1");
-		Assert.Equal(0f, Craft.Thrust);
-		Craft.StopAll();
-		float z = Craft.transform.position.z;
-		Run("frames 50");
 		Assert.Equal(-1f, Craft.Thrust);
-		Assert.True(Craft.transform.position.z < z - 1f);
+		float z = Craft.transform.position.z;
+		Run("frames 100");
+		Assert.True(Craft.transform.position.z < z - 4f);
+		Assert.Equal(4f, Craft.vitesseSpeed, 3);
+		Run("scene Razmotte", "axis Roll 0.1", "frames 3");
+		Assert.Equal(AircraftPhysics.StatusEnum.Fly, Craft.Status);
+		Assert.Equal(0f, Craft.Thrust);
 	}
 
 	[Fact]
@@ -285,6 +287,14 @@ public class FlightTests : GameTest
 	[Fact]
 	public void WriteMessagesAndScoreLines()
 	{
+		// Follow Me's script is not in the game: Write's distance line fails on its empty score,
+		// which is logged once, and the mission still flies.
+		Run("scene FollowMe", "axis Thrust 1", "frames 100");
+		Assert.Single(Debug.logged, line => line.StartsWith("Exception in Write.OnGUI: "));
+		Assert.True(Craft.vitesseSpeed > 5);
+		Debug.logged.Clear();
+		Run("axis Thrust 0");
+
 		// Hedgehopping: the top-left message with the arrow towards the beacon.
 		Run("scene Razmotte", "frames 2");
 		Assert.Single(GUI.drawn, d => d.owner == "Write" && d.style == "GameLabelTopLeft");
@@ -326,9 +336,10 @@ public class FlightTests : GameTest
 		Run("axis Thrust 0", "frames 1");
 		Click("PauseBT");
 		Run("frames 1");
+		Assert.True(AudioListener.pause);
 		Click("RestartBT");
 		Run("frames 1");
-		Assert.Equal((EnumStep.FreeCam, 1f), (Config.Step, Time.timeScale));
+		Assert.Equal((EnumStep.FreeCam, 1f, false), (Config.Step, Time.timeScale, AudioListener.pause));
 		Assert.Equal(0f, Craft.transform.position.z);
 
 		Click("PauseBT");

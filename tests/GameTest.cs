@@ -34,6 +34,8 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+		// A script's exception is logged and the game goes on, as in the engine: a test fails on it.
+		Assert.DoesNotContain(UnityEngine.Debug.logged, line => line.StartsWith("Exception in "));
 	}
 
 	/// <summary>

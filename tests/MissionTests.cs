@@ -220,7 +220,10 @@ public class MissionTests : GameTest
 		Assert.True(Aircraft.position.z < 290);
 		Run("frames 160");
 		AssertResult("Mission Failed", 0, "Stars : 0 ");
-		Assert.Contains(GUI.drawn, d => d.text == "Don't touch the ground\nbefore the runway");
+		// The reason's two lines stand above the stars.
+		Rect reason = GUI.drawn.Single(d => d.text == "Don't touch the ground\nbefore the runway").rect;
+		Assert.True(reason.height >= 2 * 17 * Config.WidthRatio);
+		Assert.All(Drawn("staroff"), d => Assert.True(d.rect.y >= reason.yMax));
 		Assert.Equal(0, Best);
 
 		Run("scene Razmotte", "frames 2", "release Brake", "axis Thrust 0.8", "axis Pitch 1", "frames 20", "axis Pitch 0");

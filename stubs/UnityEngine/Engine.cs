@@ -2,7 +2,8 @@
 // Awake and OnEnable when an active object is created (after the whole scene when a scene loads),
 // Start before the first update, FixedUpdate on scaled time every Time.fixedDeltaTime followed by the
 // physics step, Update, coroutines, Invoke, LateUpdate, OnGUI, then destruction and scene loads at
-// the end of the frame. Disabled behaviours and inactive objects get no calls.
+// the end of the frame. Disabled behaviours and inactive objects get no calls. A script's exception
+// is logged once per script and message, and the frame goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,6 +19,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(Object target, float due)> toDestroy = new List<(Object, float)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly HashSet<(Type, string)> failed = new HashSet<(Type, string)>();
 		internal static bool loading;
 		static float fixedTime;
 
@@ -39,7 +41,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls a message method by name; one that takes an argument gets value.
+		/// Calls a message method by name; one that takes an argument gets value. A script's
+		/// exception is logged, once per script and message, and the game goes on.
 		/// </summary>
 		internal static void Call(MonoBehaviour b, string name, object value = null)
 		{
@@ -52,8 +55,8 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
+				if (failed.Add((b.GetType(), name))) Debug.Log($"Exception in {b.GetType().Name}.{name}: {e.InnerException.Message}");
+				return;
 			}
 			if (result is IEnumerator routine) StartCoroutine(b, routine);
 		}
@@ -294,6 +297,7 @@ namespace UnityEngine
 		{
 			foreach (var g in Objects.ToList()) MarkDestroyed(g);
 			Objects.Clear();
+			failed.Clear();
 			invokes.Clear();
 			coroutines.Clear();
 			toDestroy.Clear();
