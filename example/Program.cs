@@ -21,7 +21,7 @@ public static class Program
 		for (int i = 0; i + 1 < args.Length; i++)
 			if (args[i] == "--data") Application.persistentDataPath = args[i + 1];
 
-		Screen.SetResolution(800, 480, true);
+		Screen.SetResolution(800, 480);
 		Scenes.RegisterAll();
 		Application.LoadLevelNow("Menu");
 		string line;

@@ -135,7 +135,6 @@ public static class Scenes
 	{
 		public GameObject Aircraft;
 		public AircraftPhysics Physics;
-		public GameObject Camera;
 		public GameObject Mission;
 	}
 
@@ -154,7 +153,6 @@ public static class Scenes
 	{
 		OneMission mission = Config.currentMISSION;
 		var camera = Obj("Main Camera", null, new Vector3(0, 5, -12));
-		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		camera.AddComponent<Write>();
 		var cameraMove = camera.AddComponent<CameraMove>();
@@ -227,7 +225,7 @@ public static class Scenes
 		var ground = Obj("Ground", null, new Vector3(0, -1, 0));
 		ground.AddComponent<BoxCollider>().size = new Vector3(4000, 2, 4000);
 
-		var flight = new Flight { Aircraft = aircraft, Physics = physics, Camera = camera };
+		var flight = new Flight { Aircraft = aircraft, Physics = physics };
 		if (missionContent.TryGetValue(scene, out var content))
 		{
 			flight.Mission = Obj("Mission");

@@ -38,10 +38,9 @@ public static class Utils {
 
 	/// <summary>
 	/// Moves each angle of to by whole turns so that a blend from from to it takes the short way,
-	/// e.g. from 350 to 10 gives 370. With the flag false the angles are returned as they are.
+	/// e.g. from 350 to 10 gives 370. Every caller asks for the short way.
 	/// </summary>
 	public static Vector3 normalizeAngle (Vector3 from, Vector3 to, bool shortWay) {
-		if (!shortWay) return to;
 		to.x = from.x + Angle180(to.x - from.x);
 		to.y = from.y + Angle180(to.y - from.y);
 		to.z = from.z + Angle180(to.z - from.z);

@@ -255,7 +255,7 @@ public class FlightTests : GameTest
 	[Fact]
 	public void HudLayoutFromTheRatios()
 	{
-		Screen.SetResolution(1600, 960, true);
+		Screen.SetResolution(1600, 960);
 		Application.LoadLevelNow("Menu");
 		Run("scene FFCesna", "frames 2");
 		Assert.Equal(new Rect(73.6f, 64, 520 / 2.2f, 520), Find<GUITexture>("LeftPad").pixelInset);

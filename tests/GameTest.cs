@@ -27,7 +27,7 @@ public abstract class GameTest : IDisposable
 		Config.StatOnce = true;
 		Application.persistentDataPath = dataPath;
 		Application.platform = RuntimePlatform.LinuxPlayer;
-		Screen.SetResolution(800, 480, true);
+		Screen.SetResolution(800, 480);
 		Scenes.RegisterAll();
 	}
 

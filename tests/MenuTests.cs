@@ -79,7 +79,7 @@ public class MenuTests : GameTest
 		// then the same data folder, at 1600x960.
 		new MenuTests();
 		Application.persistentDataPath = dataPath;
-		Screen.SetResolution(1600, 960, true);
+		Screen.SetResolution(1600, 960);
 		StartMenu();
 		Assert.True(Config.muteAll && Config.muteMusic && AudioListener.pause);
 		Assert.False(Menu.audio.isPlaying);

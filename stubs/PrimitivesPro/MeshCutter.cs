@@ -16,9 +16,9 @@ namespace PrimitivesPro.MeshCutting
 		/// Cuts obj's MeshFilter mesh along plane (world space). cut0 gets the side the plane's
 		/// normal points to, cut1 the other side: two new objects with obj's position, rotation and
 		/// localScale, each with a MeshFilter (vertices, normals, uv, triangles). Triangles that
-		/// cross the plane are split at the crossing. contour gets the loops of cut edges; with
-		/// triangulateHoles each side is closed by a fan from the centre of each loop. obj is left
-		/// as it is unless deleteOriginal. Returns the milliseconds taken.
+		/// cross the plane are split at the crossing. contour gets the loops of cut edges; each side is
+		/// closed by a fan from the centre of each loop (the game always asks triangulateHoles and
+		/// never deleteOriginal). obj is left as it is. Returns the milliseconds taken.
 		/// </summary>
 		public float Cut(GameObject obj, PrimitivesPro.Utils.Plane plane, bool triangulateHoles, bool deleteOriginal, out GameObject cut0, out GameObject cut1, out ContourData contour)
 		{
@@ -76,23 +76,17 @@ namespace PrimitivesPro.MeshCutting
 			contour = new ContourData();
 			ChainLoops(segments, contour);
 
-			if (triangulateHoles) {
-				Vector3 capU = Perpendicular(localNormal);
-				Vector3 capV = Vector3.Cross(localNormal, capU);
-				for (int i = 0; i < contour.Contours.Count; i++) {
-					// The loops run the way the upper side's triangles run along the cut, so the
-					// upper cap runs them backwards and the lower one forwards.
-					above.AddCap(contour.Contours[i], contour.Closed[i], -localNormal, true, capU, capV);
-					below.AddCap(contour.Contours[i], contour.Closed[i], localNormal, false, capU, capV);
-				}
+			Vector3 capU = Perpendicular(localNormal);
+			Vector3 capV = Vector3.Cross(localNormal, capU);
+			for (int i = 0; i < contour.Contours.Count; i++) {
+				// The loops run the way the upper side's triangles run along the cut, so the
+				// upper cap runs them backwards and the lower one forwards.
+				above.AddCap(contour.Contours[i], contour.Closed[i], -localNormal, true, capU, capV);
+				below.AddCap(contour.Contours[i], contour.Closed[i], localNormal, false, capU, capV);
 			}
 
 			cut0 = above.Build(obj.name + "_cut0", pose);
 			cut1 = below.Build(obj.name + "_cut1", pose);
-
-			if (deleteOriginal) {
-				UnityEngine.Object.Destroy(obj);
-			}
 
 			watch.Stop();
 			return (float)watch.Elapsed.TotalMilliseconds;

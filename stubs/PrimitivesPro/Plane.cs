@@ -16,13 +16,5 @@ namespace PrimitivesPro.Utils
 			Normal = normal.normalized;
 			Pivot = point;
 		}
-
-		/// <summary>
-		/// Signed distance of p from the plane, positive on the side the normal points to.
-		/// </summary>
-		public float Distance(Vector3 p)
-		{
-			return Vector3.Dot(Normal, p - Pivot);
-		}
 	}
 }

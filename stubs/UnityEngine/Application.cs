@@ -56,7 +56,6 @@ namespace UnityEngine
 			loads.Add(op);
 			return op;
 		}
-		public static AsyncOperation LoadLevelAsync(int index) => LoadLevelAsync(scenes[index].name);
 
 		public static void OpenURL(string url)
 		{
@@ -172,14 +171,13 @@ namespace UnityEngine
 					if (Directory.Exists(Path.Combine(d.FullName, "Resources"))) return root = Path.Combine(d.FullName, "Resources");
 				return root = "Resources";
 			}
-			set { root = value; images.Clear(); }
 		}
 
 		public static Object Load(string path)
 		{
 			if (prefabs.TryGetValue(path, out var prefab)) return prefab;
 			if (images.TryGetValue(path, out var image)) return image;
-			foreach (string ext in new[] { ".png", ".jpg" })
+			foreach (string ext in new[] { ".png" })
 			{
 				string file = Path.Combine(rootPath, path + ext);
 				if (!System.IO.File.Exists(file)) continue;
@@ -238,12 +236,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame of dt seconds of real time (scaled by Time.timeScale for the game).
+		/// One frame of 1/50 s of real time (scaled by Time.timeScale for the game).
 		/// </summary>
-		public static void Frame(float dt = 0.02f) => Engine.Frame(dt);
-		public static void Frames(int count, float dt = 0.02f)
+		public static void Frame() => Engine.Frame(0.02f);
+		public static void Frames(int count)
 		{
-			for (int i = 0; i < count; i++) Engine.Frame(dt);
+			for (int i = 0; i < count; i++) Frame();
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> Objects = new List<GameObject>();
 		static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(Object target, float due)> toDestroy = new List<(Object, float)>();
+		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly HashSet<(Type, string)> failed = new HashSet<(Type, string)>();
 		internal static bool loading;
@@ -48,17 +48,14 @@ namespace UnityEngine
 		{
 			MethodInfo m = Method(b.GetType(), name);
 			if (m == null || b.destroyed) return;
-			object result;
 			try
 			{
-				result = m.Invoke(b, m.GetParameters().Length == 1 ? new[] { value } : null);
+				m.Invoke(b, m.GetParameters().Length == 1 ? new[] { value } : null);
 			}
 			catch (TargetInvocationException e)
 			{
 				if (failed.Add((b.GetType(), name))) Debug.Log($"Exception in {b.GetType().Name}.{name}: {e.InnerException.Message}");
-				return;
 			}
-			if (result is IEnumerator routine) StartCoroutine(b, routine);
 		}
 
 		static void AwakeAndEnable(MonoBehaviour b)
@@ -72,7 +69,6 @@ namespace UnityEngine
 		{
 			if (!b.onEnableCalled) return;
 			b.onEnableCalled = false;
-			Call(b, "OnDisable");
 		}
 
 		internal static void ComponentAdded(Component c)
@@ -141,8 +137,8 @@ namespace UnityEngine
 
 		internal static void AddInvoke(MonoBehaviour b, string method, float time) =>
 			invokes.Add((b, method, Time.time + time));
-		internal static void CancelInvoke(MonoBehaviour b, string method) =>
-			invokes.RemoveAll(i => i.owner == (object)b && (method == null || i.method == method));
+		internal static void CancelInvoke(MonoBehaviour b) =>
+			invokes.RemoveAll(i => i.owner == (object)b);
 
 		static void RunInvokes()
 		{
@@ -180,15 +176,14 @@ namespace UnityEngine
 			{
 				if (c.done || !c.owner.gameObject.activeInHierarchy) continue;
 				if (c.waitFor is WWW www) www.Wait();
-				if (c.waitFor is AsyncOperation op && !op.isDone) continue;
 				Step(c);
 			}
 		}
 
-		internal static void Destroy(Object o, float t)
+		internal static void Destroy(Object o)
 		{
 			if (o is null) return;
-			toDestroy.Add((o, Time.time + t));
+			toDestroy.Add(o);
 		}
 
 		static void DestroyNow(Object o)
@@ -197,13 +192,12 @@ namespace UnityEngine
 			if (o is GameObject g)
 			{
 				foreach (var b in ActiveBehaviours(g)) Disable(b);
-				foreach (var b in Behaviours(g).ToList()) Call(b, "OnDestroy");
 				MarkDestroyed(g);
 				g.transform.parent?.children.Remove(g.transform);
 			}
 			else if (o is Component c)
 			{
-				if (c is MonoBehaviour b) { Disable(b); Call(b, "OnDestroy"); }
+				if (c is MonoBehaviour b) { Disable(b); }
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}
@@ -222,11 +216,8 @@ namespace UnityEngine
 
 		static void EndOfFrame()
 		{
-			foreach (var d in toDestroy.Where(d => d.due <= Time.time + 1e-5f).ToList())
-			{
-				toDestroy.Remove(d);
-				DestroyNow(d.target);
-			}
+			foreach (var o in toDestroy.ToList()) DestroyNow(o);
+			toDestroy.Clear();
 			Application.EndOfFrame();
 		}
 
@@ -266,7 +257,7 @@ namespace UnityEngine
 		static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
 			var g = new GameObject(parent == null ? source.name + "(Clone)" : source.name)
-			{ layer = source.layer, tag = source.tag, activeSelfValue = source.activeSelfValue };
+			{ layer = source.layer, activeSelfValue = source.activeSelfValue };
 			map[source] = g;
 			map[source.transform] = g.transform;
 			g.transform.localPosition = source.transform.localPosition;

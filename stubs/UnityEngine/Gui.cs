@@ -9,14 +9,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum TextAnchor { MiddleLeft, MiddleCenter }
+	public enum ScaleMode { ScaleToFit }
 
 	public partial class RectOffset
 	{
 		public int left, right, top, bottom;
 		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
 		public int horizontal => left + right;
 		public int vertical => top + bottom;
 	}
@@ -32,10 +31,9 @@ namespace UnityEngine
 		public string name = "";
 		public int fontSize;
 		public TextAnchor alignment;
-		public RectOffset padding = new RectOffset(), overflow = new RectOffset(), margin = new RectOffset(), border = new RectOffset();
-		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), hover = new GUIStyleState(), focused = new GUIStyleState();
+		public RectOffset padding = new RectOffset(), overflow = new RectOffset();
+		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState();
 
-		public GUIStyle() { }
 		public GUIStyle(string name) { this.name = name; }
 
 		/// <summary>
@@ -58,10 +56,7 @@ namespace UnityEngine
 	public partial class GUIContent
 	{
 		public string text = "";
-		public Texture image;
-		public GUIContent() { }
 		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
 	}
 
 	public partial class GUISkin : Object
@@ -75,10 +70,8 @@ namespace UnityEngine
 			if (!styles.TryGetValue(styleName, out var s)) styles[styleName] = s = new GUIStyle(styleName);
 			return s;
 		}
-		public GUIStyle label => GetStyle("label");
 		public GUIStyle button => GetStyle("button");
 		public GUIStyle box => GetStyle("box");
-		public GUIStyle toggle => GetStyle("toggle");
 	}
 
 	/// <summary>
@@ -113,7 +106,6 @@ namespace UnityEngine
 		public static Color color = Color.white;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static bool enabled = true;
-		public static bool changed;
 
 		/// <summary>
 		/// Calls OnGUI of the given scripts, front first by the depth each set last time; the GUI
@@ -174,25 +166,19 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void Label(Rect r, string text) => Record("Label", r, text, skin.label, null);
 		public static void Label(Rect r, string text, GUIStyle style) => Record("Label", r, text, style, null);
-		public static void Label(Rect r, GUIContent content, GUIStyle style) => Record("Label", r, content.text, style, content.image);
-		public static void Label(Rect r, Texture image) => Record("Label", r, "", skin.label, image);
 		public static void Box(Rect r, string text) => Record("Box", r, text, skin.box, null);
-		public static void Box(Rect r, string text, GUIStyle style) => Record("Box", r, text, style, null);
 
 		public static bool Button(Rect r, string text) => Button(r, text, skin.button);
-		public static bool Button(Rect r, Texture image) { Record("Button", r, "", skin.button, image); return Clicked(r); }
 		public static bool Button(Rect r, string text, GUIStyle style)
 		{
 			Record("Button", r, text, style, style.normal.background);
 			return Clicked(r);
 		}
 
-		public static bool Toggle(Rect r, bool value, string text) => Toggle(r, value, text, skin.toggle);
 		public static bool Toggle(Rect r, bool value, string text, GUIStyle style)
 		{
-			if (Clicked(r)) { value = !value; changed = true; }
+			if (Clicked(r)) { value = !value; }
 			Record("Toggle", r, text, style, null).value = value;
 			return value;
 		}
@@ -200,7 +186,6 @@ namespace UnityEngine
 		public static void DrawTexture(Rect r, Texture image) => Record("Texture", r, "", null, image);
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) => DrawTexture(r, image);
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) => DrawTexture(r, image);
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float aspect) => DrawTexture(r, image);
 
 		public static void BeginGroup(Rect r) => groups.Push(r);
 		public static void EndGroup() => groups.Pop();

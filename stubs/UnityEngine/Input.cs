@@ -8,15 +8,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, Space, Return, Backspace, Menu, Home, UpArrow, DownArrow, LeftArrow, RightArrow, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum RuntimePlatform { IPhonePlayer, Android, LinuxPlayer }
 
 	public partial struct Touch
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -24,7 +23,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
-		static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
+		static readonly bool[] mouseDown = new bool[3], mouseUp = new bool[3];
 		static readonly List<Touch> touchList = new List<Touch>();
 
 		public static Vector3 mousePosition;
@@ -38,7 +37,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) => mouseUp[button];
 		public static int touchCount => touchList.Count;
 		public static Touch GetTouch(int index) => touchList[index];
-		public static Touch[] touches => touchList.ToArray();
 
 		// Set by the host.
 		public static void SetAxis(string name, float value) => axes[name] = value;
@@ -49,12 +47,11 @@ namespace UnityEngine
 		public static void MouseDown(int button, Vector3 position)
 		{
 			mousePosition = mouseDownPosition = position;
-			mouseHeld[button] = mouseDown[button] = true;
+			mouseDown[button] = true;
 		}
 		public static void MouseUp(int button, Vector3 position)
 		{
 			mousePosition = position;
-			mouseHeld[button] = false;
 			mouseUp[button] = true;
 		}
 		/// <summary>
@@ -65,7 +62,7 @@ namespace UnityEngine
 			int i = touchList.FindIndex(t => t.fingerId == fingerId);
 			var touch = new Touch { fingerId = fingerId, phase = phase, position = position };
 			if (i < 0) touchList.Add(touch);
-			else { touch.deltaPosition = position - touchList[i].position; touchList[i] = touch; }
+			else { touchList[i] = touch; }
 		}
 
 		/// <summary>
@@ -78,12 +75,11 @@ namespace UnityEngine
 			down.Clear();
 			up.Clear();
 			for (int b = 0; b < 3; b++) mouseDown[b] = mouseUp[b] = false;
-			touchList.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
+			touchList.RemoveAll(t => t.phase == TouchPhase.Ended);
 			for (int i = 0; i < touchList.Count; i++)
 			{
 				var t = touchList[i];
 				t.phase = TouchPhase.Stationary;
-				t.deltaPosition = Vector2.zero;
 				touchList[i] = t;
 			}
 		}
@@ -91,7 +87,7 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			axes.Clear(); held.Clear(); down.Clear(); up.Clear(); touchList.Clear();
-			for (int b = 0; b < 3; b++) mouseHeld[b] = mouseDown[b] = mouseUp[b] = false;
+			for (int b = 0; b < 3; b++) mouseDown[b] = mouseUp[b] = false;
 		}
 	}
 
@@ -99,6 +95,6 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; } = 800;
 		public static int height { get; private set; } = 480;
-		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
+		public static void SetResolution(int w, int h) { width = w; height = h; }
 	}
 }

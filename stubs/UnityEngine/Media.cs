@@ -11,7 +11,6 @@ namespace UnityEngine
 {
 	public partial class AudioClip : Object
 	{
-		public float length;
 	}
 
 	public partial class AudioSource : Behaviour
@@ -20,29 +19,25 @@ namespace UnityEngine
 		public float volume = 1;
 		public float pitch = 1;
 		public float time;
-		public bool loop;
 		public bool isPlaying { get; private set; }
-		public int playCount { get; private set; }
-		public void Play() { isPlaying = true; playCount++; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; time = 0; }
-		public void Pause() { isPlaying = false; }
 	}
 
 	public static partial class AudioListener
 	{
 		public static bool pause;
-		public static float volume = 1;
 	}
 
 	public partial class Texture : Object
 	{
-		public int width, height;
+		public int width;
 	}
 
 	public partial class Texture2D : Texture
 	{
 		byte[] image;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { this.width = width; }
 
 		/// <summary>
 		/// Keeps a PNG's bytes and reads its size; false for anything else.
@@ -52,7 +47,6 @@ namespace UnityEngine
 			if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
 			image = data;
 			width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
-			height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
 			return true;
 		}
 		/// <summary>
@@ -99,8 +93,6 @@ namespace UnityEngine
 		}
 
 		internal void Wait() { try { task.Wait(); } catch (AggregateException) { } }
-		public bool isDone => task.IsCompleted;
-		public float progress => isDone ? 1 : 0;
 		public byte[] bytes { get { Wait(); return data; } }
 		public string text => System.Text.Encoding.UTF8.GetString(bytes);
 		public Texture2D texture
@@ -118,7 +110,6 @@ namespace UnityEngine
 	public partial struct Keyframe
 	{
 		public float time, value, inTangent, outTangent;
-		public Keyframe(float time, float value) : this(time, value, 0, 0) { }
 		public Keyframe(float time, float value, float inTangent, float outTangent)
 		{
 			this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
@@ -132,7 +123,6 @@ namespace UnityEngine
 	{
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys.OrderBy(k => k.time).ToArray(); }
-		public int length => keys.Length;
 
 		public float Evaluate(float t)
 		{
@@ -163,7 +153,6 @@ namespace UnityEngine
 	public partial class Renderer : Component
 	{
 		Material own;
-		public bool enabled = true;
 		public Material sharedMaterial = new Material();
 		/// <summary>
 		/// This renderer's own material, copied from the shared one on first use.
@@ -171,7 +160,6 @@ namespace UnityEngine
 		public Material material
 		{
 			get => own ??= new Material { name = sharedMaterial.name, color = sharedMaterial.color, mainTexture = sharedMaterial.mainTexture };
-			set => own = value;
 		}
 		internal override void ResetEngineState() => own = null;
 	}
@@ -183,7 +171,6 @@ namespace UnityEngine
 	public partial class Camera : Behaviour
 	{
 		public RenderingPath renderingPath;
-		public static Camera main => Engine.Objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.camera).FirstOrDefault(c => c != null);
 	}
 
 	public partial class TextMesh : Component
@@ -194,7 +181,6 @@ namespace UnityEngine
 	public partial class ParticleEmitter : Component
 	{
 		public bool emit = true;
-		public bool enabled = true;
 	}
 
 	public partial class InteractiveCloth : Behaviour
@@ -210,20 +196,11 @@ namespace UnityEngine
 		public Vector4[] tangents = new Vector4[0];
 		public int[] triangles = new int[0];
 		public int vertexCount => vertices.Length;
-		public Bounds bounds { get; private set; }
 
-		public void Clear() { vertices = normals = new Vector3[0]; uv = new Vector2[0]; tangents = new Vector4[0]; triangles = new int[0]; }
-		public void RecalculateBounds()
-		{
-			if (vertices.Length == 0) { bounds = new Bounds(); return; }
-			Vector3 min = vertices[0], max = vertices[0];
-			foreach (var v in vertices)
-			{
-				min = new Vector3(Math.Min(min.x, v.x), Math.Min(min.y, v.y), Math.Min(min.z, v.z));
-				max = new Vector3(Math.Max(max.x, v.x), Math.Max(max.y, v.y), Math.Max(max.z, v.z));
-			}
-			bounds = new Bounds((min + max) * 0.5f, max - min);
-		}
+		/// <summary>
+		/// Nothing here reads a mesh's bounds.
+		/// </summary>
+		public void RecalculateBounds() { }
 		internal Mesh Copy() => new Mesh
 		{
 			name = name, vertices = (Vector3[])vertices.Clone(), normals = (Vector3[])normals.Clone(), uv = (Vector2[])uv.Clone(),

@@ -33,12 +33,10 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Engine.Instantiate(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original, null, null);
 		/// <summary>
-		/// Destroyed at the end of the frame (or t seconds later).
+		/// Destroyed at the end of the frame.
 		/// </summary>
-		public static void Destroy(Object o) => Engine.Destroy(o, 0);
-		public static void Destroy(Object o, float t) => Engine.Destroy(o, t);
+		public static void Destroy(Object o) => Engine.Destroy(o);
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -53,20 +51,14 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		internal bool isAsset;
 		public int layer;
-		public string tag = "Untagged";
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
 			transform = new Transform { gameObject = this };
 			components.Add(transform);
 			Engine.Add(this);
-		}
-		public GameObject(string name, params Type[] types) : this(name)
-		{
-			foreach (Type t in types) AddComponent(t);
 		}
 
 		public GameObject gameObject => this;
@@ -93,10 +85,6 @@ namespace UnityEngine
 		public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
 		public T GetComponent<T>() where T : class => components.FirstOrDefault(c => !c.destroyed && c is T) as T;
 		public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-		public T GetComponentInChildren<T>() where T : class =>
-			GetComponent<T>() ?? transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
-		public T[] GetComponentsInChildren<T>() where T : class =>
-			components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
 
 		/// <summary>
 		/// The first active object of that name, in creation order; a path a/b looks below a.
@@ -118,31 +106,23 @@ namespace UnityEngine
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Renderer renderer => GetComponent<Renderer>();
 		public Camera camera => GetComponent<Camera>();
-		public Collider collider => GetComponent<Collider>();
 		public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
-		public GUITexture guiTexture => GetComponent<GUITexture>();
 	}
 
 	public partial class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public override string name { get => gameObject.name; }
 
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
-		public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>() where T : class => gameObject.GetComponentsInChildren<T>();
 
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public AudioSource audio => gameObject.audio;
 		public Renderer renderer => gameObject.renderer;
 		public Camera camera => gameObject.camera;
-		public Collider collider => gameObject.collider;
 		public ParticleEmitter particleEmitter => gameObject.particleEmitter;
-		public GUITexture guiTexture => gameObject.guiTexture;
 
 		/// <summary>
 		/// A copy of this component for a clone of its object: fields copied as they are.
@@ -183,8 +163,7 @@ namespace UnityEngine
 		/// Calls the method after t seconds of scaled time.
 		/// </summary>
 		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
-		public void CancelInvoke() => Engine.CancelInvoke(this, null);
-		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
+		public void CancelInvoke() => Engine.CancelInvoke(this);
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 	}
 
@@ -196,7 +175,6 @@ namespace UnityEngine
 		internal bool done;
 	}
 
-	public enum Space { World, Self }
 
 	public partial class Transform : Component, IEnumerable
 	{
@@ -242,7 +220,7 @@ namespace UnityEngine
 			set => localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
 
@@ -253,14 +231,8 @@ namespace UnityEngine
 			return new Vector3(q.x / s.x, q.y / s.y, q.z / s.z);
 		}
 
-		public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
-		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
-			else rotation = Quaternion.Euler(eulers) * rotation;
-		}
-		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
+		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
+		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
 		/// <summary>
 		/// A child by name, or a path of names separated by '/'.

@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Acceleration, Impulse }
 
 	public partial class Rigidbody : Component
 	{
@@ -24,15 +24,12 @@ namespace UnityEngine
 		public float maxAngularVelocity = 7;
 		Vector3 force, torque;
 
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 
 		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
 		{
 			if (mode == ForceMode.Force) force += f / mass;
 			else if (mode == ForceMode.Acceleration) force += f;
-			else if (mode == ForceMode.Impulse) velocity += f / mass;
-			else velocity += f;
+			else velocity += f / mass;
 		}
 		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
 		public void AddRelativeForce(Vector3 f, ForceMode mode = ForceMode.Force) => AddForce(transform.rotation * f, mode);
@@ -45,8 +42,7 @@ namespace UnityEngine
 		{
 			if (mode == ForceMode.Force) torque += t / mass;
 			else if (mode == ForceMode.Acceleration) torque += t;
-			else if (mode == ForceMode.Impulse) angularVelocity += t / mass;
-			else angularVelocity += t;
+			else angularVelocity += t / mass;
 		}
 		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddTorque(new Vector3(x, y, z), mode);
 		public void AddRelativeTorque(Vector3 t, ForceMode mode = ForceMode.Force) => AddTorque(transform.rotation * t, mode);
@@ -128,26 +124,19 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
-		public float motorTorque, brakeTorque, steerAngle;
 		public override Bounds bounds => WorldBox(center, new Vector3(radius, radius * 2, radius * 2));
 	}
 
 	public partial struct ContactPoint
 	{
-		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
+		public Vector3 normal;
 	}
 
 	public partial class Collision
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 		public Rigidbody rigidbody => collider.attachedRigidbody;
-		/// <summary>
-		/// This side's velocity less the other side's.
-		/// </summary>
-		public Vector3 relativeVelocity { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 	}
 
@@ -192,7 +181,6 @@ namespace UnityEngine
 			object arg = other;
 			if (!trigger)
 			{
-				Vector3 vs = self.attachedRigidbody?.velocity ?? Vector3.zero, vo = other.attachedRigidbody?.velocity ?? Vector3.zero;
 				Vector3 d = bs.center - bo.center;
 				Vector3 lo = new Vector3(Math.Max(bs.min.x, bo.min.x), Math.Max(bs.min.y, bo.min.y), Math.Max(bs.min.z, bo.min.z));
 				Vector3 hi = new Vector3(Math.Min(bs.max.x, bo.max.x), Math.Min(bs.max.y, bo.max.y), Math.Min(bs.max.z, bo.max.z));
@@ -201,8 +189,8 @@ namespace UnityEngine
 					: depth.x <= depth.z ? new Vector3(Math.Sign(d.x), 0, 0) : new Vector3(0, 0, Math.Sign(d.z));
 				arg = new Collision
 				{
-					collider = other, relativeVelocity = vs - vo,
-					contacts = new[] { new ContactPoint { point = (lo + hi) * 0.5f, normal = normal, thisCollider = self, otherCollider = other } }
+					collider = other,
+					contacts = new[] { new ContactPoint { normal = normal } }
 				};
 			}
 			string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
