@@ -281,7 +281,8 @@ public class MissionTests : GameTest
 		FlyTo(beacon.position, () => beacon.gameObject.activeSelf);
 		Assert.Equal("Good Work ! Land next to the goal", TopLeft);
 		Assert.Equal(EnumStep.PlayStade, Config.Step);
-		FlyTo(beacon.position - new Vector3(0, 0, 400), () => Vector3.Distance(beacon.position - new Vector3(0, 0, 400), Aircraft.position) < 40);
+		Vector3 approach = beacon.position - new Vector3(0, 0, 400);
+		FlyTo(approach, () => Vector3.Distance(approach, Aircraft.position) < 40);
 		FlyTo(beacon.position, () => Aircraft.position.z > beacon.position.z - 170);
 		Land();
 		Until(() => Config.Step == EnumStep.GameOver, 300);

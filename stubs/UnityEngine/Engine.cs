@@ -65,11 +65,7 @@ namespace UnityEngine
 			if (b.enabled && !b.onEnableCalled && !b.destroyed) { b.onEnableCalled = true; Call(b, "OnEnable"); }
 		}
 
-		static void Disable(MonoBehaviour b)
-		{
-			if (!b.onEnableCalled) return;
-			b.onEnableCalled = false;
-		}
+		static void Disable(MonoBehaviour b) => b.onEnableCalled = false;
 
 		internal static void ComponentAdded(Component c)
 		{
@@ -197,7 +193,7 @@ namespace UnityEngine
 			}
 			else if (o is Component c)
 			{
-				if (c is MonoBehaviour b) { Disable(b); }
+				if (c is MonoBehaviour b) Disable(b);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}
