@@ -30,8 +30,8 @@ public class ExplodeCUT : MonoBehaviour {
                                 // Both cutting planes lie 3 units either side of Target along its
                                 // right axis. They are built once at Start, so if Target moves
                                 // later the planes stay where they were.
-                                plane1 = new PrimitivesPro.Utils.Plane( Vector3.right, Target.transform.right*3);
-                                plane2 = new PrimitivesPro.Utils.Plane( Vector3.right, -Target.transform.right*3);
+                                plane1 = new PrimitivesPro.Utils.Plane( Target.transform.right, Target.transform.position + Target.transform.right*3);
+                                plane2 = new PrimitivesPro.Utils.Plane( Target.transform.right, Target.transform.position - Target.transform.right*3);
 																}
 																
  void Update (){
@@ -55,6 +55,7 @@ public class ExplodeCUT : MonoBehaviour {
 	
 	private void ExplodeCraft()
 	{
+		if (!Target.activeSelf) return;
 		ContourData contourData;
 		// The first cut gives cut0 and cut1. The second cut splits cut1 into cut2 and cut3, so
 		// cut1 is redundant and is destroyed afterwards.

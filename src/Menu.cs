@@ -770,8 +770,9 @@ public class Menu : MonoBehaviour
         yield return www;
         if (www.error == null)
         {
-            File.WriteAllBytes(Application.persistentDataPath + "/airdroid_" + versionname.ToString() + ".png", www.texture.EncodeToPNG());
-            Config.pub_image = www.texture;
+            Texture2D image = www.texture;
+            File.WriteAllBytes(Application.persistentDataPath + "/airdroid_" + versionname.ToString() + ".png", image.EncodeToPNG());
+            Config.pub_image = image;
         }
         else
         {
@@ -1213,6 +1214,8 @@ public class Menu : MonoBehaviour
                 if (Config.NOADS)
                 {
                     stepDraw = 999;
+                    loadingLevel.allowSceneActivation = true;
+                    loadingLevel = null;
                 }
                 else
                 {

@@ -49,9 +49,9 @@ public class ToolHorizontal : MonoBehaviour {
 
 	void OnGUI() {
 		if(myAircraft.eulerAngles.x < 180){
-			pitch = -nb210 - (myAircraft.eulerAngles.x+2);
+			pitch = -nb210 - (myAircraft.eulerAngles.x+2) * nb512/512;
 		}else{
-			pitch = -nb210 - (myAircraft.eulerAngles.x+2) + 360; 
+			pitch = -nb210 - (myAircraft.eulerAngles.x+2 - 360) * nb512/512; 
 		}
 		tilt = myAircraft.eulerAngles.z;
 

@@ -277,6 +277,13 @@ public class FlightTests : GameTest
 		Assert.Equal("019", Label("ToolAltitude"));
 		float strip = Drawn("compassStrip").Single().rect.x;
 		Assert.Equal(0f, Drawn("horizonStrip").Single().angle, 0.1f);
+		// Nose up: the strip moves a 128th of the gauge a degree (one pixel on a 128 gauge).
+		Run("axis Pitch 0.6", "frames 20");
+		Rect gauge = Drawn("horizon").Single().rect;
+		float nose = Mathf.DeltaAngle(0, Craft.transform.eulerAngles.x);
+		Assert.True(gauge.width < 100 && nose < -5);
+		Assert.Equal(gauge.y + (0.171875f - 1.640625f) * gauge.width - (nose + 2) * gauge.width / 128, Drawn("horizonStrip").Single().rect.y, 0.1f);
+		Run("axis Pitch 0");
 
 		// Banked and turning: the horizon rolls, the compass strip slides.
 		Run("axis Roll 0.5", "frames 30");

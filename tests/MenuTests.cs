@@ -147,6 +147,15 @@ public class MenuTests : GameTest
 		Assert.Equal("TakeOff", Application.loadedLevelName);
 		Assert.False(Admob.BannerShown);
 		Assert.NotNull(GameObject.Find("Aircraft"));
+
+		// Without ads there is no GO: the mission starts once loaded.
+		Config.NOADS = true;
+		StartMenu();
+		ClickAt(Drawn("SelectBox")[1]);
+		Run("frames 1");
+		Click("PLAY");
+		Run("frames 30");
+		Assert.Equal("TakeOff", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -431,7 +431,11 @@ public class MissionTests : GameTest
 	[Fact]
 	public void CutSplitsTheTargetInThreeAndThrowsTheOuterSlices()
 	{
-		Run("scene Cut", "frames 1");
+		// Away from the origin and turned: the cuts still lie 3 units either side of the target.
+		Run("scene Cut");
+		GameObject.Find("Target").transform.position = new Vector3(20, 2, 10);
+		GameObject.Find("Target").transform.rotation = Quaternion.Euler(0, 90, 0);
+		Run("frames 1");
 		Click("GO");
 		Assert.Null(GameObject.Find("Target"));
 		// The slices from left to right along the target's 12 units, cut at -3 and 3.
@@ -454,6 +458,6 @@ public class MissionTests : GameTest
 		Assert.NotNull(slices[2].rigidbody);
 		Run("frames 20");
 		Assert.True(slices[0].transform.position.y > 3 && slices[2].transform.position.y > 3);
-		Assert.Equal(new Vector3(0, 2, 0), slices[1].transform.position);
+		Assert.Equal(new Vector3(20, 2, 10), slices[1].transform.position);
 	}
 }
