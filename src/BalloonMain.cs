@@ -24,7 +24,7 @@ public class BalloonMain : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // The water collider stays solid until Config.Step is 6, and then becomes a trigger.
+        // The water collider stays solid until Config.Step is stepFinFailed, and then becomes a trigger.
         Watter.isTrigger = false;
         isFinnished = false;
         Config.currentScore = 0f;
@@ -43,10 +43,10 @@ public class BalloonMain : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Config.Step == 6) {
+        if (Config.Step == Config.stepFinFailed) {
             Watter.isTrigger = true;
         }
-        else if ((Config.Step == 1 || Config.Step == 5) && !isFinnished) {
+        else if ((Config.Step == Config.stepInGame || Config.Step == Config.stepInGameButNotReady) && !isFinnished) {
             mytime -= Time.deltaTime;
             if (mytime < 0f) {
                 mytime = 0f;
@@ -56,7 +56,7 @@ public class BalloonMain : MonoBehaviour
             }
             Config.winScore = mytime.ToString("F1");
         }
-        else if (isFinnished && Config.Step == 1) {
+        else if (isFinnished && Config.Step == Config.stepInGame) {
 			float myDist = Vector2.Distance(new Vector2(Beacon.position.x, Beacon.position.z), new Vector2(myAircraft.position.x, myAircraft.position.z));
 			if (myCraft.vitesseSpeed01 < 0.1f && myDist < 80f) missionOK();
         }
@@ -80,7 +80,7 @@ public class BalloonMain : MonoBehaviour
     public void missionOK() {
         // Replaces the timer text with the balloon count just before the result box is shown.
         Config.winScore = Config.currentScore.ToString();
-        Config.Step = 2;
+        Config.Step = Config.stepFin;
         myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
     }
 }

@@ -19,8 +19,7 @@ public static class Config {
 			 						 touchUp	= 5;
 
 	/// <summary>
-	/// Step values are not in declaration order. ExplodeAll writes the literal 6, which is
-	/// stepFinFailed.
+	/// Step values are not in declaration order: stepFinFailed is 6.
 	/// </summary>
 	public const int				 stepRotation = 0,
 									 stepInGame = 1,	

@@ -32,7 +32,7 @@ public class ExplodeAll : MonoBehaviour {
 	public void Explode(Config.PieceEnum FirstTouch, int Force) {
 
 		if (Config.DEBUG) Utils.Log("CRASH FORCE "+Force);
-		Config.Step = 6;
+		Config.Step = Config.stepFinFailed;
 		// Volume rises with force and is clamped by Lerp: force 0 gives 0.2, force 3 or more gives
 		// 0.6.
 		audio.volume = Mathf.Lerp(0.2f,0.6f, (float)Force/3);

@@ -44,7 +44,7 @@ public static class InitMissions
 		// here.
 		m.Type = (int)Config.TypeMission.Parking;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		// Camera start as a Vector3. Its first two components vary between missions, for example
 		// -20 and 100 here against 0 and -130 in the first block, while the third stays 0 in every
 		// mission.
@@ -75,7 +75,7 @@ public static class InitMissions
 		m.idAircraft = 1;
 		m.Type = (int)Config.TypeMission.TakeOff;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-130f, 0);
 		m.HasGearRetract = false;
 		m.Scene = "TakeOff";
@@ -100,7 +100,7 @@ public static class InitMissions
 		m.idAircraft = 1;
 		m.Type = (int)Config.TypeMission.Landing;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.HasGearRetract = false;
 		m.initCam = new Vector3(-20f,-100f, 0);
 		m.Scene = "Landing";
@@ -127,7 +127,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.ShutdownEngine;
 		m.HasGearRetract = false;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,100f, 0);
 		m.Scene = "EngineBreak";
 		m.initSpeed = 0.8f; //%
@@ -153,7 +153,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.Checkpoint;
 		m.HasSB = false;
 		m.HasGearRetract = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-140, 0);
 		m.Scene = "CheckpointEZ";
 		m.star3 = 2f; m.star2 = 1f;
@@ -174,7 +174,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.other;
 		m.HasSB = false;
 		m.initSpeed = 0.8f; //%
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,60f, 0);
 		m.Scene = "TempeteEZ";
 		m.HasGearRetract = false;
@@ -198,7 +198,7 @@ public static class InitMissions
 		m.idAircraft = 1;
 		m.Type = (int)Config.TypeMission.Advertisement;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.HasGearRetract = false;
 		m.initCam = new Vector3(0f,150, 0);
 		// The force* fields only appear on some missions. Each one is set explicitly wherever it
@@ -223,7 +223,7 @@ public static class InitMissions
 		m.Id = 10;
 		m.idAircraft = 1;
 		m.Type = (int)Config.TypeMission.FollowMe;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.HasGearRetract = false;
 		m.initCam = new Vector3(0f,110, 0);
 		m.Scene = "FollowMe";
@@ -253,7 +253,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.Checkpoint;
 		m.HasSB = false;
 		m.HasGearRetract = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-100, 0);
 		m.Scene = "LandingHard";
 		m.star3 = 2f; m.star2 = 1f;
@@ -276,7 +276,7 @@ public static class InitMissions
 		// OneMission gives by default.
 		m.Type = (int)Config.TypeMission.freeflight;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-100, 0);
 		m.Scene = "FFCesna";
 		m.line1 = "Free Flight";
@@ -294,7 +294,7 @@ public static class InitMissions
 		m.idAircraft = 2;
 		m.Type = (int)Config.TypeMission.LandingCarrier;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,100, 0);
 		m.Scene = "Carrier";
 		m.starsigne3 = "="; m.starsigne2 = "=";
@@ -314,7 +314,7 @@ public static class InitMissions
 		m.idAircraft = 2;
 		m.Type = (int)Config.TypeMission.SeaPlane;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,140, 0);
 		m.Scene = "WaterLand";
 		m.initSpeed = 0.8f; //%
@@ -366,7 +366,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.Checkpoint;
 		m.HasSB = false;
 		m.HasGearRetract = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-100, 0);
 		m.Scene = "CheckpointTunnel";
 		m.star3 = 2f; m.star2 = 1f;
@@ -411,7 +411,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.Hedgehopping;
 		m.HasSB = false;
 		m.initSpeed = .8f; //%
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,-110, 0);
 		m.Scene = "Razmotte";
 		m.star3 = 2f; m.star2 = 1f;
@@ -461,7 +461,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.Airplane;
 		m.HasSB = false;
 		m.HasGearRetract = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3 (0f, -80f, 0);
 		m.Scene = "BirdsEZ";
 		m.star3 = 2f; m.star2 = 1f;
@@ -481,7 +481,7 @@ public static class InitMissions
 		m.idAircraft = 2;
 		m.Type = (int)Config.TypeMission.Exploding_balloon;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,100, 0);
 		m.forceMinAngle = -16f;
 		m.initSpeed = .9f; //%
@@ -512,7 +512,7 @@ public static class InitMissions
 		m.HasSB = false;
 		m.BeginWater = true;
 		m.HasGearRetract = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-10f,-100, 0);
 		m.Scene = "FFCanadair";
 		m.line1 = "Free Flight";
@@ -533,7 +533,7 @@ public static class InitMissions
 		// than from the aircraft; the emergency landing for aircraft 2 uses the same type.
 		m.Type = (int)Config.TypeMission.SeaPlane;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-40f,110, 0);
 		m.Scene = "WaterLandB777";
 		m.initSpeed = 0.8f; //%
@@ -554,7 +554,7 @@ public static class InitMissions
 		m.Id = 41;
 		m.idAircraft = 4;
 		m.Type = (int)Config.TypeMission.FollowMe;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,80, 0);
 		m.Scene = "FollowMeB777";
 		m.star3 = 4f; m.star2 = 6f;
@@ -576,7 +576,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.other;
 		m.HasSB = false;
 		m.initSpeed = 0.8f; //%
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,-60, 0f);
 		m.Scene = "Tempete";
 		m.star3 = 2f; m.star2 = 1f;
@@ -598,7 +598,7 @@ public static class InitMissions
 		m.idAircraft = 4;
 		m.Type = (int)Config.TypeMission.Checkpoint;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-100, 0);
 		m.Scene = "CheckpointB777";
 		m.star3 = 2f; m.star2 = 1f;
@@ -619,7 +619,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.Hedgehopping;
 		m.HasSB = false;
 		m.initSpeed = .8f; //%
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,-80, 0);
 		m.Scene = "RazmotteHD";
 		m.star3 = 2f; m.star2 = 1f;
@@ -641,7 +641,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.ShutdownEngine;
 		m.HasGearRetract = false;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,-100, 0);
 		m.Scene = "EngineBreakB777";
 		m.initSpeed = 0.8f; //%
@@ -663,7 +663,7 @@ public static class InitMissions
 		m.idAircraft = 4;
 		m.Type = (int)Config.TypeMission.Airplane;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f, -80, 0);
 		m.Scene = "Birds";
 		m.initSpeed = 0.8f; //%
@@ -684,7 +684,7 @@ public static class InitMissions
 		m.idAircraft = 4;
 		m.Type = (int)Config.TypeMission.Checkpoint;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-16f,-80, 0);
 		m.Scene = "TempeteCheck";
 		m.star3 = 2f; m.star2 = 1f;
@@ -705,7 +705,7 @@ public static class InitMissions
 		m.idAircraft = 4;
 		m.Type = (int)Config.TypeMission.Upsidedown;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-110, 0);
 		m.Scene = "UpsidedownB777";
 		// ezPitch is set to false only in some aircraft 4 missions and in every aircraft 3
@@ -731,7 +731,7 @@ public static class InitMissions
 		m.idAircraft = 4;
 		m.Type = (int)Config.TypeMission.freeflight;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-100, 0);
 		m.Scene = "FFB777";
 		m.line1 = "Free Flight";
@@ -748,7 +748,7 @@ public static class InitMissions
 		m.Id = 11;
 		m.idAircraft = 3;
 		m.Type = (int)Config.TypeMission.Loop;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,-130, 0);
 		m.ezPitch = false;
 		m.EndEngineContinue = true;
@@ -769,7 +769,7 @@ public static class InitMissions
 		m.Id = 12;
 		m.idAircraft = 3;
 		m.Type = (int)Config.TypeMission.Roll;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,-130, 0);
 		m.ezPitch = false;
 		m.Scene = "Roll";
@@ -790,7 +790,7 @@ public static class InitMissions
 		m.Id = 13;
 		m.idAircraft = 3;
 		m.Type = (int)Config.TypeMission.Uturn;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,110, 0);
 		m.ezPitch = false;
 		m.Scene = "Uturn";
@@ -811,7 +811,7 @@ public static class InitMissions
 		m.Id = 14;
 		m.idAircraft = 3;
 		m.Type = (int)Config.TypeMission.AeroLanding;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,-110, 0);
 		m.ezPitch = false;
 		m.Scene = "TutoPa46";
@@ -831,7 +831,7 @@ public static class InitMissions
 		m.Id = 15;
 		m.idAircraft = 3;
 		m.Type = (int)Config.TypeMission.Spin;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-20f,-130, 0);
 		m.ezPitch = false;
 		m.Scene = "Spin";
@@ -857,7 +857,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.Upsidedown;
 		m.HasSB = false;
 		m.initSpeed = 1f; //%
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-80, 0);
 		m.Scene = "UpsideDownEZ";
 		m.ezPitch = false;
@@ -880,7 +880,7 @@ public static class InitMissions
 		m.HasSB = false;
 		m.initSpeed = 1f; //%
 		m.EndEngineContinue = true;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-40f,80, 0);
 		m.Scene = "SkyWriting";
 		m.ezPitch = false;
@@ -905,7 +905,7 @@ public static class InitMissions
 		m.HasSB = false;
 		m.initSpeed = 1f; //%
 		m.EndEngineContinue = true;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-40f,-80, 0);
 		m.Scene = "UpsideDown";
 		m.ezPitch = false;
@@ -928,7 +928,7 @@ public static class InitMissions
 		m.HasSB = false;
 		m.initSpeed = 1f; //%
 		m.EndEngineContinue = true;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(-40f,80, 0);
 		m.Scene = "UpsideDownMD";
 		m.ezPitch = false;
@@ -950,7 +950,7 @@ public static class InitMissions
 		m.Type = (int)Config.TypeMission.freeflight;
 		m.ezPitch = false;
 		m.HasSB = false;
-		m.TypeSB = 0;
+		m.TypeSB = (int)Config.TypeSB.None;
 		m.initCam = new Vector3(0f,-100, 0);
 		m.Scene = "FFPA46";
 		m.line1 = "Free Flight";

@@ -40,10 +40,10 @@ public class InputTactil : MonoBehaviour {
 		
 		showGearButton = Config.currentMISSION.HasGearRetract;
 		
-		if(Config.currentMISSION.Type == 2) disablePitch = true;
-		// For mission type 21, when no finger is down, roll keeps the last right pad x; other
+		if(Config.currentMISSION.Type == Config.typeParking) disablePitch = true;
+		// For typeTempest, when no finger is down, roll keeps the last right pad x; other
 		// missions do nothing without touches.
-		if(Config.currentMISSION.Type == 21) updateRoll = true;
+		if(Config.currentMISSION.Type == Config.typeTempest) updateRoll = true;
 		
 	}
 	

@@ -58,9 +58,9 @@ public class ManageGUI : MonoBehaviour {
 	void Awake () {
 		float extraPosition = 0;
 
-		// The drop-button textures are loaded only when TypeSB is 1. Otherwise
+		// The drop-button textures are loaded only when TypeSB is typeSBCanadair. Otherwise
 		// RefreshCanadairTexture assigns null textures.
-		if(Config.currentMISSION.TypeSB == 1){
+		if(Config.currentMISSION.TypeSB == Config.typeSBCanadair){
 			Canadair0 = (Texture2D)Resources.Load("img/canadair0");
 			Canadair1 = (Texture2D)Resources.Load("img/canadair1");
 		}
@@ -281,8 +281,9 @@ public class ManageGUI : MonoBehaviour {
 
 	void OnGUI () 
 	{
-		// Steps 2 and 6 hide the pause button. askForPause treats the same steps specially.
-		if(Config.Step == 2 || Config.Step == 6) return;
+		// stepFin and stepFinFailed hide the pause button. askForPause treats the same steps
+		// specially.
+		if(Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed) return;
 
 		GUI.skin = Config.guiskin;
 		

@@ -1331,7 +1331,7 @@ public class Menu : MonoBehaviour
         GUI.DrawTexture(StarRow, (Texture)starOn);
         StarRow.x += StarRow.width + 5 * Config.WidthRatio;
 
-        if (Config.currentMISSION.Type == 0)
+        if (Config.currentMISSION.Type == Config.typeFreeFlight)
         {
             GUI.Label(StarRow, ": Achieve the Mission", "GameLabelWin");
         }
@@ -1347,7 +1347,7 @@ public class Menu : MonoBehaviour
         StarRow.x += StarRow.width + 3;
         GUI.DrawTexture(StarRow, (Texture)starOn);
         StarRow.x += StarRow.width + 5 * Config.WidthRatio;
-        if (Config.currentMISSION.Type == 0)
+        if (Config.currentMISSION.Type == Config.typeFreeFlight)
         {
             GUI.Label(StarRow, ": Achieve the Mission", "GameLabelWin");
         }
@@ -1361,7 +1361,7 @@ public class Menu : MonoBehaviour
         StarRow.x += StarRow.width + STR_margin;
         GUI.DrawTexture(StarRow, (Texture)starOn);
         StarRow.x += StarRow.width + 5 * Config.WidthRatio;
-        if (Config.currentMISSION.Type == 0)
+        if (Config.currentMISSION.Type == Config.typeFreeFlight)
         {
             GUI.Label(StarRow, ": Achieve the Mission", "GameLabelWin");
         }

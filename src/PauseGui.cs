@@ -52,16 +52,16 @@ public class PauseGui : MonoBehaviour {
 	
 	
 	public void askForPause(){
-		// In steps 2 and 6 only audio is paused; pause state is not toggled.
-		if(Config.Step == 2 || Config.Step == 6){
+		// In stepFin and stepFinFailed only audio is paused; pause state is not toggled.
+		if(Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed){
 			AudioListener.pause = true;
 			return;
 		}
 
-		if(Config.Step != 3){
-			// The step is saved so resuming restores it. A saved step of 7 resumes as 0.
+		if(Config.Step != Config.stepPause){
+			// The step is saved so resuming restores it. A saved stepIntroCam resumes as stepRotation.
 			Config.LastStep = Config.Step;
-			Config.Step = 3;
+			Config.Step = Config.stepPause;
 			allControl.SetActive(false);
 			Config.showGUI = false;
 			myWrite.ecrirePause();
@@ -79,7 +79,7 @@ public class PauseGui : MonoBehaviour {
 				AudioListener.pause = false;
 			}
 			Config.Step = Config.LastStep;
-			if(Config.Step == 7) Config.Step = 0;
+			if(Config.Step == Config.stepIntroCam) Config.Step = Config.stepRotation;
 			myWrite.clearPause();
 			
 			this.enabled = false;

@@ -54,9 +54,9 @@ public class SpinMain : MonoBehaviour
     }
     void Update()
     {
-        // Steps advance only while Config.Step is 1 or 5; in any other state the timers and checks
-        // pause.
-        if (Config.Step != 1 && Config.Step != 5) return;
+        // Steps advance only while Config.Step is stepInGame or stepInGameButNotReady; in any other
+        // state the timers and checks pause.
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady) return;
 
         if (this.Step == 0) {
             time += Time.deltaTime;
@@ -216,11 +216,11 @@ public class SpinMain : MonoBehaviour
         Invoke("missionFIN", 3);
     }
     void missionFIN() {
-        Config.Step = 2;
+        Config.Step = Config.stepFin;
         myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
     }
     void OnGUI() {
-        if (Config.Step != 1) return;
+        if (Config.Step != Config.stepInGame) return;
 
         if (Step == 3 || Step == 5) {
             rectTexture.y = myWrite.labelRectLeft.y + myWrite.labelRectLeft.height + 4 * Config.WidthRatio;

@@ -92,7 +92,7 @@ public class TempeteMain : MonoBehaviour {
 		}
 	}
 	void Update () {
-		if(!isFinnished && Config.Step==1){
+		if(!isFinnished && Config.Step==Config.stepInGame){
 			// Any non-flying status stops the gusts; the mission fails only when the runway
 			// trigger has not yet set CanGround.
 			if(myCraft.Status!=AircraftPhysics.StatusEnum.Fly){
@@ -161,7 +161,7 @@ public class TempeteMain : MonoBehaviour {
 			Config.winNbStar=1;
 		}
 		Config.winScore=Config.currentScore.ToString();
-		Config.Step=2;
+		Config.Step=Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar,Config.winScore);
 	}
 }

@@ -39,7 +39,7 @@ public class TutoPa47 : MonoBehaviour
 
     void Update()
     {
-        if (Config.Step == 1) {
+        if (Config.Step == Config.stepInGame) {
             timeMsg += Time.deltaTime;
             if (timeMsg > 8f) {
                 timeMsg = 0;
@@ -63,7 +63,7 @@ public class TutoPa47 : MonoBehaviour
 		else if (Config.currentScore >= Config.currentMISSION.star2) Config.winNbStar = 2;
 		else Config.winNbStar = 1;
 		Config.winScore = Config.currentScore.ToString();
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 }

@@ -57,7 +57,7 @@ public class UpsideCheck : MonoBehaviour
 
 	void Update()
 	{
-		if (Config.Step == 1 && !isFinnished) {
+		if (Config.Step == Config.stepInGame && !isFinnished) {
 			timeMsg += Time.deltaTime;
 			// Hints stop rotating once the landing beacon is shown, so the landing message stays
 			// up.
@@ -128,7 +128,7 @@ public class UpsideCheck : MonoBehaviour
 		else if (Config.currentScore >= Config.currentMISSION.star2) Config.winNbStar = 2;
 		else Config.winNbStar = 1;
 		Config.winScore = Config.currentScore.ToString();
-		Config.Step = 2;
+		Config.Step = Config.stepFin;
 		myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
 	}
 }

@@ -48,7 +48,7 @@ public class Uturn : MonoBehaviour
     }
     void Update()
     {
-        if (Config.Step != 1 && Config.Step != 5) return;
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady) return;
 
         if (this.Step == 0) {
             time += Time.deltaTime;
@@ -162,12 +162,12 @@ public class Uturn : MonoBehaviour
         Invoke("missionFIN", 3);
     }
     void missionFIN() {
-        Config.Step = 2;
+        Config.Step = Config.stepFin;
         myWinLostGui.ShowResultBox(true, Config.winNbStar, Config.winScore);
     }
 
     void OnGUI() {
-        if (Config.Step != 1) return;
+        if (Config.Step != Config.stepInGame) return;
 
         if (Step == 2) {
             rectTexture.y = myWrite.labelRectLeft.y + myWrite.labelRectLeft.height + 4 * Config.WidthRatio;

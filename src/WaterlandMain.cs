@@ -53,13 +53,13 @@ public class WaterlandMain : MonoBehaviour {
 		audioDetach.volume=0.9f;
 	}
 	void Update () {
-		// On step 2 or 6 only the alarm stops and, for step 6, the water turns back into a
-		// trigger; the rest of Update is skipped.
-		if(Config.Step==2 || Config.Step==6){
+		// On stepFin or stepFinFailed only the alarm stops and, for stepFinFailed, the water turns
+		// back into a trigger; the rest of Update is skipped.
+		if(Config.Step==Config.stepFin || Config.Step==Config.stepFinFailed){
 			if(audioAlarm.isPlaying){
 				audioAlarm.Stop();
 			}
-			if(Config.Step==6){
+			if(Config.Step==Config.stepFinFailed){
 				SmokeEffect.particleEmitter.emit=false;
 				Watter.isTrigger=true;
 			}
@@ -90,7 +90,7 @@ public class WaterlandMain : MonoBehaviour {
 			}
 
 			// missionOK runs again on each frame while speed stays under 0.1 and Step is still not
-			// 2; setting Step to 2 makes the early return stop it.
+			// stepFin; setting Step to stepFin makes the early return stop it.
 			if(myPhysics.vitesseSpeed01<0.1f){
 				missionOK();
 			}
@@ -151,7 +151,7 @@ public class WaterlandMain : MonoBehaviour {
 			Config.winNbStar=1;
 		}
 		Config.winScore=Config.currentScore.ToString();
-		Config.Step=2;
+		Config.Step=Config.stepFin;
 		myWinLostGui.ShowResultBox(true,Config.winNbStar,Config.winScore);
 	}
 }

@@ -237,75 +237,75 @@ public class Write : MonoBehaviour {
 			Color colorLeft=Color.white;
 			Color colorLeft2=Color.white;
 			switch (Config.currentMISSION.Type) {
-			case 1:
+			case Config.typeWaterLand:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 17:
+			case Config.typeCanadair:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 16:
+			case Config.typeCarrier:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 15:
+			case Config.typeSkyWriting:
 				leLeft="Loops : "+Config.currentScore+" / 2";
 				break;
-			case 12:
+			case Config.typeTutoPa47:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 19:
+			case Config.typeBirds:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 14:
+			case Config.typeUpsideDown:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 21:
+			case Config.typeTempest:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 20:
+			case Config.typeRazmotte:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 6:
+			case Config.typeEngineBreak:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 9:
+			case Config.typeLoop:
 				leLeft="Aerobatics : "+Config.currentScore+" / 2";
 				break;
-			case 13:
+			case Config.typeSpin:
 				leLeft="Number of Spin : "+Config.currentScore;
 				break;
-			case 10:
+			case Config.typeRoll:
 				leLeft="Aerobatics : "+Config.currentScore+" / 2";
 				break;
-			case 11:
+			case Config.typeUturn:
 				leLeft="Aerobatics : "+Config.currentScore+" / 2";
 				break;
-			case 2:
+			case Config.typeParking:
 				leLeft="Collision : "+Config.currentScore;
 				if(Config.currentScore!=0)colorLeft=colorRouge;
 				break;
-			case 3:
+			case Config.typeTakeOff:
 				leLeft="Takeoff Speed : "+Config.currentScore;
 				if(Config.currentScore>18)colorLeft=colorVert;
 				break;
-			case 4:
+			case Config.typeLanding:
 				var leLeftTxt=Config.currentScore.ToString();
 				// A score of -1 is shown as "--".
 				if(Config.currentScore==-1)leLeftTxt="--";
 				leLeft="Landing Distance : "+leLeftTxt+" m";
 				break;
-			case 5:
+			case Config.typeCheckpoint:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				if(Config.currentMISSION.opt1==1)leLeft2="Stars Rings : "+Config.currentScore2+" / 3";
 				break;
-			case 18:
+			case Config.typeBalloon:
 				leLeft="Timeleft : "+Config.winScore+" sec";
 				leLeft2="Exploded Balloons : "+Config.currentScore;
 				break;
-			case 7:
+			case Config.typePub:
 				leLeft="Stars : "+Config.currentScore+" / 2";
 				break;
-			case 8:
-				// Mission type 8 expects winScore to hold a parseable number; the label turns red
+			case Config.typeFollowMe:
+				// Follow Me expects winScore to hold a parseable number; the label turns red
 				// at opt2 and orange at opt1.
 				if(!isFin && Config.currentScore!=-1){
 					var distance=float.Parse(Config.winScore);
