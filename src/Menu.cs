@@ -103,9 +103,9 @@ public class Menu : MonoBehaviour
     void Start()
     {
         guiBackgroundMenu = (GUITexture)GameObject.Find("Background0").GetComponent(typeof(GUITexture));
-        guiBackgroundMenu.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+        guiBackgroundMenu.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
         guiBackgroundSelect = (GUITexture)GameObject.Find("Background1").GetComponent(typeof(GUITexture));
-        guiBackgroundSelect.pixelInset = new Rect((float)Screen.width, 0f, (float)(-Screen.width), (float)Screen.height);
+        guiBackgroundSelect.pixelInset = new Rect(Screen.width, 0f, -Screen.width, Screen.height);
         myRetourBT = (RetourButton)GameObject.Find("Retourbt").GetComponent(typeof(RetourButton));
         mySimpleDiag = (SimpleDiag)GameObject.Find("SimpleDiag").GetComponent(typeof(SimpleDiag));
         admobController = null;
@@ -834,7 +834,7 @@ public class Menu : MonoBehaviour
             GUI.DrawTexture(new Rect(padX_10 * 0.6f, optionTop + optionHeight + 10f * Config.HeightRealRatio, pancarteWidth, pancarteHeight), PancarteHeli);
 
             if (GUI.Button(new Rect(padX_10 * 0.6f + pancarteWidth / 2f
-                - iconPubX / 2f, optionTop + optionHeight + 10f * Config.HeightRealRatio + (pancarteHeight / 2) - (iconPubX / 2), (float)iconPubX, (float)iconPubX), "", "helipubBT"))
+                - iconPubX / 2f, optionTop + optionHeight + 10f * Config.HeightRealRatio + (pancarteHeight / 2) - (iconPubX / 2), iconPubX, iconPubX), "", "helipubBT"))
             {
                 stepDraw = 10;
                 selectActiveMenu("PubHeli");
@@ -914,8 +914,8 @@ public class Menu : MonoBehaviour
                 GUI.skin.GetStyle("SelectLabel").fontSize = fs;
                 Color baseColor = GUI.skin.GetStyle("SelectLabel").normal.textColor;
                 GUI.skin.GetStyle("SelectLabel").normal.textColor = Color.black;
-                GUI.Label(new Rect(attLeft + imgSize - (10f * Config.WidthRatio), 20 * Config.HeightRatio, (float)Screen.width, (float)fs), "4 CHANNEL AIRPLANE", "SelectLabel");
-                GUI.Label(new Rect(attLeft + imgSize - (10f * Config.WidthRatio), 34 * Config.HeightRatio, (float)Screen.width, (float)fs), "VERY HARD !", "SelectLabel");
+                GUI.Label(new Rect(attLeft + imgSize - (10f * Config.WidthRatio), 20 * Config.HeightRatio, Screen.width, fs), "4 CHANNEL AIRPLANE", "SelectLabel");
+                GUI.Label(new Rect(attLeft + imgSize - (10f * Config.WidthRatio), 34 * Config.HeightRatio, Screen.width, fs), "VERY HARD !", "SelectLabel");
                 GUI.skin.GetStyle("SelectLabel").normal.textColor = baseColor;
             }
             else
@@ -1274,32 +1274,32 @@ public class Menu : MonoBehaviour
         GUI.skin.GetStyle("SelectLabel").fontSize = fontSize;
         Rect OLDSR = new Rect(TSR.x + 2.5f * Config.WidthRealRatio, TSR.y + TSR.height / 2f - fontSize / 2f, fontSize, fontSize);
 
-        GUI.DrawTexture(TSR, (Texture)selectTxt);
+        GUI.DrawTexture(TSR, selectTxt);
         GUI.DrawTexture(MAP, (Texture)Resources.Load("mission/m" + Config.currentMISSION.Id.ToString()));
         int star = PlayerPrefs.GetInt("mission_" + Config.currentMISSION.Id.ToString(), 0);
         if (star > 0)
         {
-            GUI.DrawTexture(STAR1, (Texture)starOn);
+            GUI.DrawTexture(STAR1, starOn);
         }
         else
         {
-            GUI.DrawTexture(STAR1, (Texture)starOff);
+            GUI.DrawTexture(STAR1, starOff);
         }
         if (star > 1)
         {
-            GUI.DrawTexture(STAR2, (Texture)starOn);
+            GUI.DrawTexture(STAR2, starOn);
         }
         else
         {
-            GUI.DrawTexture(STAR2, (Texture)starOff);
+            GUI.DrawTexture(STAR2, starOff);
         }
         if (star > 2)
         {
-            GUI.DrawTexture(STAR3, (Texture)starOn);
+            GUI.DrawTexture(STAR3, starOn);
         }
         else
         {
-            GUI.DrawTexture(STAR3, (Texture)starOff);
+            GUI.DrawTexture(STAR3, starOff);
         }
         int TestNb = Config.nbMISSION;
         if (TestNb > 9)
@@ -1324,11 +1324,11 @@ public class Menu : MonoBehaviour
         float STR_width = box_objectif_1.x + STR_margin * 2 + 60 * Config.WidthRatio;
 
         Rect StarRow = new Rect(boxmisLeft + boxmisWidth / 2 - STR_width / 2, TSR.y + TSR.height + 15 * Config.HeightRealRatio, 20 * Config.WidthRatio, 20 * Config.HeightRatio);
-        GUI.DrawTexture(StarRow, (Texture)starOn);
+        GUI.DrawTexture(StarRow, starOn);
         StarRow.x += StarRow.width + 3;
-        GUI.DrawTexture(StarRow, (Texture)starOn);
+        GUI.DrawTexture(StarRow, starOn);
         StarRow.x += StarRow.width + 3;
-        GUI.DrawTexture(StarRow, (Texture)starOn);
+        GUI.DrawTexture(StarRow, starOn);
         StarRow.x += StarRow.width + 5 * Config.WidthRatio;
 
         if (Config.currentMISSION.Type == Config.typeFreeFlight)
@@ -1343,9 +1343,9 @@ public class Menu : MonoBehaviour
         StarRow.y += 24 * Config.HeightRealRatio;
         StarRow.x = boxmisLeft + boxmisWidth / 2 - STR_width / 2;
         StarRow.x += StarRow.width + STR_margin;
-        GUI.DrawTexture(StarRow, (Texture)starOn);
+        GUI.DrawTexture(StarRow, starOn);
         StarRow.x += StarRow.width + 3;
-        GUI.DrawTexture(StarRow, (Texture)starOn);
+        GUI.DrawTexture(StarRow, starOn);
         StarRow.x += StarRow.width + 5 * Config.WidthRatio;
         if (Config.currentMISSION.Type == Config.typeFreeFlight)
         {
@@ -1359,7 +1359,7 @@ public class Menu : MonoBehaviour
         StarRow.x = boxmisLeft + boxmisWidth / 2 - STR_width / 2;
         StarRow.x += StarRow.width + STR_margin;
         StarRow.x += StarRow.width + STR_margin;
-        GUI.DrawTexture(StarRow, (Texture)starOn);
+        GUI.DrawTexture(StarRow, starOn);
         StarRow.x += StarRow.width + 5 * Config.WidthRatio;
         if (Config.currentMISSION.Type == Config.typeFreeFlight)
         {
@@ -1402,8 +1402,8 @@ public class Menu : MonoBehaviour
         countBaseMission = nbColumn * nbRow * page;
 
         Rect selectPageSize = new Rect(selectPageInitX, selectPageInitY, selectPageWidth, selectPageHeight);
-        GUI.DrawTexture(new Rect((float)AdSizeI6, selectPageInitY, (float)(Screen.width - AdSizeI6), selectPageHeight), fondTxt);
-        GUI.DrawTexture(new Rect((float)AdSizeI6, selectPageInitY, (float)(Screen.width - AdSizeI6), 4f * Config.HeightRealRatio), traitGrisTxt);
+        GUI.DrawTexture(new Rect(AdSizeI6, selectPageInitY, Screen.width - AdSizeI6, selectPageHeight), fondTxt);
+        GUI.DrawTexture(new Rect(AdSizeI6, selectPageInitY, Screen.width - AdSizeI6, 4f * Config.HeightRealRatio), traitGrisTxt);
 
         //shortmission carre size
         float shortmissionWidth = 110f * Config.WidthRealRatio;
@@ -1514,27 +1514,27 @@ public class Menu : MonoBehaviour
                 int star = tabStar[nbMission];
                 if (star > 0)
                 {
-                    GUI.DrawTexture(STAR1, (Texture)starOn);
+                    GUI.DrawTexture(STAR1, starOn);
                 }
                 else
                 {
-                    GUI.DrawTexture(STAR1, (Texture)starOff);
+                    GUI.DrawTexture(STAR1, starOff);
                 }
                 if (star > 1)
                 {
-                    GUI.DrawTexture(STAR2, (Texture)starOn);
+                    GUI.DrawTexture(STAR2, starOn);
                 }
                 else
                 {
-                    GUI.DrawTexture(STAR2, (Texture)starOff);
+                    GUI.DrawTexture(STAR2, starOff);
                 }
                 if (star > 2)
                 {
-                    GUI.DrawTexture(STAR3, (Texture)starOn);
+                    GUI.DrawTexture(STAR3, starOn);
                 }
                 else
                 {
-                    GUI.DrawTexture(STAR3, (Texture)starOff);
+                    GUI.DrawTexture(STAR3, starOff);
                 }
                 int TestNb = nbMission + 1;
                 if (TestNb > 9)

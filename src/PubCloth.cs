@@ -9,7 +9,7 @@ public class PubCloth : MonoBehaviour {
 
 	void Start ()
 	{
-		myCloth = GetComponent<InteractiveCloth>() as InteractiveCloth;
+		myCloth = GetComponent<InteractiveCloth>();
 	}
 	
 	void Update ()
