@@ -1448,16 +1448,16 @@ public class Menu : MonoBehaviour
                 GUI.skin.GetStyle("SelectLabel").fontSize = fontSize;
                 Rect OLDSR = new Rect(shortmissionRect.x + 2.5f * Config.WidthRealRatio, shortmissionRect.y + shortmissionRect.height / 2f - fontSize / 2f, fontSize, fontSize);
 
-                bool lock_mission = false;
+                bool mission_unlocked = false;
                 if (nbMission >= (4 + countBaseMission)) // 4 = nb missions traversant
                 {
-                    lock_mission = false;
+                    mission_unlocked = false;
                     for (int m = 1; m <= 4; m++)
                     {
                         int starM = tabStar[nbMission - m];
                         if (starM >= 1)
                         {
-                            lock_mission = true;
+                            mission_unlocked = true;
                         }
                     }
                 }
@@ -1465,17 +1465,17 @@ public class Menu : MonoBehaviour
                 {
                     if (tabStarPage[page - 1] > 7) // Seuil de deblocage de la page
                     {
-                        lock_mission = true;
+                        mission_unlocked = true;
                     }
                 }
                 else
                 {
-                    lock_mission = true;
+                    mission_unlocked = true;
                 }
 
                 if (Config.DEBUG)
                 {
-                    lock_mission = true;
+                    mission_unlocked = true;
                 }
 
                 if (GUI.Toggle(shortmissionRect, this.isToggleSelected(nbMission), string.Empty, "SelectBox"))
@@ -1483,7 +1483,7 @@ public class Menu : MonoBehaviour
                     if (toggleSelectNb != nbMission)
                     {
                         audioClic.Play();
-                        if (lock_mission)
+                        if (mission_unlocked)
                         {
                             mySimpleDiag.currentMission = nbMission;
                             mySimpleDiag.showDialog(2);
@@ -1502,7 +1502,7 @@ public class Menu : MonoBehaviour
                     continue;
                 }
 
-                if (lock_mission)
+                if (mission_unlocked)
                 {
                     GUI.DrawTexture(MAP, (Texture)Resources.Load("mission/m" + Config.AllMissions[nbMission].Id.ToString()));
                 }

@@ -48,15 +48,15 @@ public class PlayerMove : MonoBehaviour
 	{
 		if(Config.Step != EnumStep.PlayStade){ if(Config.Step == EnumStep.FreeCam && force != 0f){Config.Step = EnumStep.PlayStade;}return;}
 		
-float test;
+		float thrust;
 		// Only forward thrust goes through the pad curve; negative input is passed through
 		// unchanged.
 		if (force >= 0f) {
-			test =  myAircraftPhysics.THRUST_PAD_CURVE.Evaluate (force);
+			thrust =  myAircraftPhysics.THRUST_PAD_CURVE.Evaluate (force);
 		} else {
-			test =  force;
+			thrust =  force;
 		}
-		myAircraftPhysics.Thrust = test;
+		myAircraftPhysics.Thrust = thrust;
 		if(Config.DEBUG) myAircraftPhysics.myThrottlePad.ThrottleCmdSet(force);
 	}
 

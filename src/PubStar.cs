@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class PubStar : MonoBehaviour {
 
-	PubMain			myWaterLand;
+	PubMain			myMission;
 
 	void Start ()
 	{
-		myWaterLand = (PubMain) transform.parent.GetComponent (typeof(PubMain));
+		myMission = (PubMain) transform.parent.GetComponent (typeof(PubMain));
 	}
 
 	void OnTriggerEnter (Collider check)
@@ -14,7 +14,7 @@ public class PubStar : MonoBehaviour {
 		// Only colliders on layer 8 collect the star; it is hidden so it can't be taken twice.
 		if (check.gameObject.layer == 8) {
 			gameObject.SetActive (false);
-			myWaterLand.getStar ();
+			myMission.getStar ();
 		}
 	}
 }

@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class RazmotteRunway : MonoBehaviour
 {
-	RazmotteMain	myWaterLand;
+	RazmotteMain	myMission;
 
 	void Start ()
 	{
-		myWaterLand = (RazmotteMain) transform.parent.GetComponent (typeof(RazmotteMain));
+		myMission = (RazmotteMain) transform.parent.GetComponent (typeof(RazmotteMain));
 	}
 	
 	void OnTriggerEnter (Collider check)
 	{
 		// Reaching the runway with a layer-8 collider allows ground contact from then on.
 		if (check.gameObject.layer == 8) {
-			myWaterLand.setCanGround();
+			myMission.setCanGround();
 		}
 	}
 }

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class RazmotteStar : MonoBehaviour {
 
-	RazmotteMain	myWaterLand;
+	RazmotteMain	myMission;
 
 	void Start ()
 	{
-		myWaterLand = (RazmotteMain) transform.parent.GetComponent (typeof(RazmotteMain));
+		myMission = (RazmotteMain) transform.parent.GetComponent (typeof(RazmotteMain));
 	}
 
 	void OnTriggerEnter (Collider check)
@@ -14,7 +14,7 @@ public class RazmotteStar : MonoBehaviour {
 		// Only colliders on layer 8 collect the star; it is hidden so it can't be taken twice.
 		if (check.gameObject.layer == 8) {
 			gameObject.SetActive (false);
-			myWaterLand.getStar ();
+			myMission.getStar ();
 		}
 	}
 }

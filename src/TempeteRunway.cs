@@ -4,17 +4,17 @@ using UnityEngine;
 /// Runway trigger; it must be a child of the object carrying TempeteMain.
 /// </summary>
 public class TempeteRunway : MonoBehaviour {
-	private TempeteMain myWaterLand;
+	private TempeteMain myMission;
 	
 	void Start () {
-		myWaterLand=(TempeteMain)transform.parent.GetComponent(typeof(TempeteMain));
+		myMission=(TempeteMain)transform.parent.GetComponent(typeof(TempeteMain));
 	}
 	
 	void OnTriggerEnter(Collider check) {
 		// Only layer 8 counts; once set, CanGround is never cleared, so later ground contact does
 		// not fail the mission.
 		if(check.gameObject.layer==8){
-			myWaterLand.setCanGround();
+			myMission.setCanGround();
 		}
 	}
 }

@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class TempeteStar : MonoBehaviour {
 	
-	private TempeteMain myWaterLand;
+	private TempeteMain myMission;
 	void Start () {
-		myWaterLand=(TempeteMain)transform.parent.GetComponent(typeof(TempeteMain));
+		myMission=(TempeteMain)transform.parent.GetComponent(typeof(TempeteMain));
 	}
 
 	void OnTriggerEnter(Collider check) {
@@ -15,7 +15,7 @@ public class TempeteStar : MonoBehaviour {
 		// ends.
 		if(check.gameObject.layer==8){
 			gameObject.SetActive(false);
-			myWaterLand.getStar();
+			myMission.getStar();
 		}
 	}
 }

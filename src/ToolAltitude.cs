@@ -29,7 +29,7 @@ public class ToolAltitude : MonoBehaviour {
 	
 	void Start () {
 		float size = myGui.size_ToolX;
-		float oldsize;
+		float halfSize;
 		// Placed just right of the horizon gauge, which is centred on posXTool: half a gauge plus
 		// pad_8.
 		float posX = myGui.posXTool + size * 0.5f + myGui.pad_8;
@@ -37,10 +37,10 @@ public class ToolAltitude : MonoBehaviour {
 		// bottom.
 		float posY = Screen.height - myGui.posYTool - size;
 		
-		oldsize = size * 0.5f;
+		halfSize = size * 0.5f;
 		
 		rectInit = new Rect(posX, posY, size, size);
-		vecCenter = new Vector2(rectInit.x + oldsize, rectInit.y + oldsize);
+		vecCenter = new Vector2(rectInit.x + halfSize, rectInit.y + halfSize);
 		
 		// Example: a 70 px gauge gives font size 10.
 		tailleTexte = Mathf.RoundToInt(size / 7);
@@ -75,9 +75,9 @@ public class ToolAltitude : MonoBehaviour {
 		Matrix4x4 matrixBackup = GUI.matrix;
 		
 		// One full needle turn per 100 units, e.g. 250 → 900°.
-		float newcurrret = (currentAltitude * 360) / 100;
+		float needleAngle = (currentAltitude * 360) / 100;
 		
-		GUIUtility.RotateAroundPivot(newcurrret, vecCenter);
+		GUIUtility.RotateAroundPivot(needleAngle, vecCenter);
 		
 		GUI.DrawTexture(rectInit, smallneedletexture, ScaleMode.ScaleToFit, true);
 		// Restores the matrix so later GUI draws are not rotated.

@@ -61,16 +61,16 @@ public class ToolCompass : MonoBehaviour
     
     void OnGUI()
     {
-        float plus180;
+        float shiftedHeading;
         // eulerAngles.y is in [0, 360), so after +115 a single subtraction brings it back into
         // range.
-        plus180 = myAircraft.eulerAngles.y + 115;
-        if (plus180 > 360)
-            plus180 -= 360;
+        shiftedHeading = myAircraft.eulerAngles.y + 115;
+        if (shiftedHeading > 360)
+            shiftedHeading -= 360;
         
         // Strip offset moves 0.5/128 of the gauge per degree. Example: size 128, heading 0 → 245 *
         // -0.5 - 5 = -127.5.
-        compass = (360 - plus180) * -nb05 - nb5;
+        compass = (360 - shiftedHeading) * -nb05 - nb5;
         
         GUI.BeginGroup(rectInit);
         // The inner group clips the wide strip to the window before the frame is drawn over it.

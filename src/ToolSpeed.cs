@@ -43,15 +43,15 @@ public class ToolSpeed : MonoBehaviour {
 
 		float size = myGui.size_ToolX;
 		float posX;
-		float oldsize;
+		float halfSize;
 		float posY = Screen.height - myGui.posYTool - size;
 		
-		oldsize = size * 0.5f;
+		halfSize = size * 0.5f;
 		// Mirror of the altitude gauge: left of the horizon by one and a half widths plus pad_8.
 		posX = myGui.posXTool - size * 1.5f - myGui.pad_8;
 		
 		rectInit = new Rect(posX,posY,size,size);
-		vecCenter = new Vector2(rectInit.x + oldsize, rectInit.y + oldsize);
+		vecCenter = new Vector2(rectInit.x + halfSize, rectInit.y + halfSize);
 		
 		tailleTexte = Mathf.RoundToInt(size/7);
 		// Room for two digits; the altitude label gets 2.8 for three.
@@ -91,8 +91,8 @@ public class ToolSpeed : MonoBehaviour {
 		
 		Matrix4x4 matrixBackup = GUI.matrix;
 		// The needle sits at -128° at zero and turns 9° per unit, e.g. 20 → 52°.
-		float newcurrret = (-128f + newSpeed * 9);
-		GUIUtility.RotateAroundPivot(newcurrret, vecCenter);
+		float needleAngle = (-128f + newSpeed * 9);
+		GUIUtility.RotateAroundPivot(needleAngle, vecCenter);
 		
 		GUI.DrawTexture(rectInit, needleTexture, ScaleMode.ScaleToFit, true);
 		GUI.matrix = matrixBackup;

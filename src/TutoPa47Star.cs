@@ -5,18 +5,18 @@ using UnityEngine;
 /// </summary>
 public class TutoPa47Star : MonoBehaviour
 {
-    TutoPa47 myWaterLand;
+    TutoPa47 myMission;
 
     void Start()
     {
-        myWaterLand = (TutoPa47)transform.parent.GetComponent(typeof(TutoPa47));
+        myMission = (TutoPa47)transform.parent.GetComponent(typeof(TutoPa47));
     }
     void OnTriggerEnter(Collider check)
     {
         // Only objects on layer 8 collect the star; it is deactivated first so it is counted once.
         if (check.gameObject.layer == 8) {
             this.gameObject.SetActive(false);
-            myWaterLand.getStar();
+            myMission.getStar();
         }
     }
 }

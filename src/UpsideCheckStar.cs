@@ -5,17 +5,17 @@ using UnityEngine;
 /// </summary>
 public class UpsideCheckStar : MonoBehaviour
 {
-    UpsideCheck myWaterLand;
+    UpsideCheck myMission;
 
     void Start()
     {
-        myWaterLand = (UpsideCheck)transform.parent.GetComponent(typeof(UpsideCheck));
+        myMission = (UpsideCheck)transform.parent.GetComponent(typeof(UpsideCheck));
     }
     void OnTriggerEnter(Collider check)
     {
         if (check.gameObject.layer == 8) {
             this.gameObject.SetActive(false);
-            myWaterLand.getStar();
+            myMission.getStar();
         }
     }
 }
