@@ -8,9 +8,6 @@ public class InputClavier : MonoBehaviour {
 	float previousX;
 	float previousY;
 
-  float demiTourOldY;
-  float demiTourOldX;
-
 	bool leftClick;
 
 	GuiPad padCenterPad;
@@ -52,11 +49,8 @@ public class InputClavier : MonoBehaviour {
 		// until the button is released.
 		if (Input.GetMouseButtonDown(0) && padCenterPad.touchZone.Contains(Input.mousePosition))
 		{
-			demiTourOldX = Input.mousePosition.x;
-			demiTourOldY = Input.mousePosition.y;
-
-			previousX = demiTourOldX;
-			previousY = demiTourOldY;
+			previousX = Input.mousePosition.x;
+			previousY = Input.mousePosition.y;
 
 			leftClick = true;
 			playerMove.ResetView(false);

@@ -12,8 +12,6 @@ public class InputTactil : MonoBehaviour {
 	/// Maps centre pad units to degrees: 960 units turn the view 180 degrees.
 	/// </summary>
 	float TOUCH_SCALE_FACTOR = 180.0f / 960;
-	float demiTourOldY;
-	float demiTourOldX;
 	float previousX;
 	float previousY;
 	
@@ -109,11 +107,8 @@ public class InputTactil : MonoBehaviour {
 		{
 			// The drag origin is set on ENTREE, so the first TRANSITION frame turns the view only
 			// by the movement since the touch began.
-			demiTourOldX = padCenterPad.position.x;
-			demiTourOldY = padCenterPad.position.y;
-
-			previousX = demiTourOldX;
-			previousY = demiTourOldY;
+			previousX = padCenterPad.position.x;
+			previousY = padCenterPad.position.y;
 			
 			playerMove.ResetView(false);
 		}
