@@ -92,7 +92,7 @@ public class UpsideCheck : MonoBehaviour
 			myCurrentCheck.stopClignote();
 			if (myCurrentCheck.have3StarEquivalent != null)
 			    myCurrentCheck.have3StarEquivalent.stopClignote();
-			// count3Star is never incremented in the code shown, so this stores 0.
+			// count3Star is never incremented, so this stores 0.
 			Config.currentScore2 = count3Star;
 			if (myCurrentCheck.myNextCheck != null) {
 				myCurrentCheck = myCurrentCheck.myNextCheck;
