@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 8, 9, 11, 12, 13, 16 and 17: the aircraft, its keyboard and mouse controls, the camera, the
-/// HUD, pause, crash and failure, the side and slow-motion cameras, the AI helicopter.
+/// The aircraft, its keyboard and mouse controls, the camera, the HUD, pause, crash and failure,
+/// the side and slow-motion cameras, the AI helicopter.
 /// </summary>
 public class FlightTests : GameTest
 {

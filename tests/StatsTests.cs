@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 6: the menu's stats call and pub, with the stats stand-in as the game's HTTP proxy.
+/// The menu's stats call and pub, with the stats stand-in as the game's HTTP proxy.
 /// </summary>
 public class StatsTests : GameTest
 {

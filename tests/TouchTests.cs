@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 10: the touch controls on a touch platform, through InputTactil and PlayerMove.
+/// The touch controls on a touch platform, through InputTactil and PlayerMove.
 /// </summary>
 public class TouchTests : GameTest
 {
