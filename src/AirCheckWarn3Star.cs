@@ -11,14 +11,4 @@ public class AirCheckWarn3Star : Clignote
 		thisRenderer = renderer;
 		color1 = (new Color(0f, 167f / 255f, 8f / 255f));
 	}
-
-	public void stopClignote ()
-	{
-		setWarning(false);
-	}
-
-	public void startClignote ()
-	{
-		setWarning(true);
-	}
 }

@@ -24,16 +24,6 @@ public class CheckWarn : Clignote
 		}
 	}
 
-	public void stopClignote ()
-	{
-		setWarning(false);
-	}
-
-	public void startClignote ()
-	{
-		setWarning(true);
-	}
-
 	void OnTriggerEnter (Collider check)
 	{
 		// Only the aircraft (layer 8) passing the active ring counts, which keeps the order

@@ -56,4 +56,17 @@ public class Clignote : MonoBehaviour
 			thisRenderer.material.color = color1;
 		}
 	}
+
+	/// <summary>
+	/// The rings' names for setWarning(false) and setWarning(true).
+	/// </summary>
+	public void stopClignote ()
+	{
+		setWarning(false);
+	}
+
+	public void startClignote ()
+	{
+		setWarning(true);
+	}
 }
