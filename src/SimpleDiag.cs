@@ -52,13 +52,21 @@ public class SimpleDiag : MonoBehaviour
 		GUI.skin.GetStyle("LongBT").fontSize = Mathf.RoundToInt(20f * Config.WidthRatio);
 		GUI.skin.GetStyle("LongBT").padding.top = Mathf.RoundToInt(-2f * Config.HeightRatio);
 
+		string title = "Mission locked";
+		string line = "Win stars on the missions before it";
+		if (dialogShown == 2)
+		{
+			OneMission m = Config.AllMissions[currentMission];
+			title = "Mission " + (currentMission + 1) + " : " + m.line1;
+			line = m.line2;
+		}
+		GUI.Label(new Rect(diagLeft, diagTop + (20f * Config.HeightRealRatio), diagWidth, fs), title, "CreditTitre");
+		int fs2 = Mathf.RoundToInt(17f * Config.WidthRatio);
+		GUI.skin.GetStyle("CreditTitre").fontSize = fs2;
+		GUI.Label(new Rect(diagLeft, diagTop + (20f * Config.HeightRealRatio) + fs + 20f * Config.HeightRealRatio, diagWidth, fs2), line, "CreditTitre");
+
 		if (dialogShown == 1)
 		{
-			GUI.Label(new Rect(diagLeft, diagTop + (20f * Config.HeightRealRatio), diagWidth, fs), "Mission locked", "CreditTitre");
-			int fs2 = Mathf.RoundToInt(17f * Config.WidthRatio);
-			GUI.skin.GetStyle("CreditTitre").fontSize = fs2;
-			GUI.Label(new Rect(diagLeft, diagTop + (20f * Config.HeightRealRatio) + fs + 20f * Config.HeightRealRatio, diagWidth, fs2), "Win stars on the missions before it", "CreditTitre");
-
 			if (GUI.Button(new Rect((Screen.width / 2f) - (buttonWidth / 2f), buttonTop, buttonWidth, buttonHeight), "CLOSE", "LongBT"))
 			{
 				myMenu.retourSimpleDiag();
@@ -66,12 +74,6 @@ public class SimpleDiag : MonoBehaviour
 		}
 		else if (dialogShown == 2)
 		{
-			OneMission m = Config.AllMissions[currentMission];
-			GUI.Label(new Rect(diagLeft, diagTop + (20f * Config.HeightRealRatio), diagWidth, fs), "Mission " + (currentMission + 1) + " : " + m.line1, "CreditTitre");
-			int fs2 = Mathf.RoundToInt(17f * Config.WidthRatio);
-			GUI.skin.GetStyle("CreditTitre").fontSize = fs2;
-			GUI.Label(new Rect(diagLeft, diagTop + (20f * Config.HeightRealRatio) + fs + 20f * Config.HeightRealRatio, diagWidth, fs2), m.line2, "CreditTitre");
-
 			float buttonLeft = (Screen.width / 2f) - buttonWidth - (buttonPad / 2f);
 			if (GUI.Button(new Rect(buttonLeft, buttonTop, buttonWidth, buttonHeight), "PLAY", "LongBT"))
 			{
